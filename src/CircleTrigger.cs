@@ -1,0 +1,117 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class CircleTrigger : MonoBehaviour
+{
+    public GameObject Mapthor;
+    public List<UITweener> Whereonearth;
+    public GameObject[] DeSertThis;
+    public Collider Colliderr;
+    public TweenScale FlipTween;
+    public CoinGen CoinGenerator;
+    private AudioManager _audioManager;
+
+    // Use this for initialization
+    void Start()
+    {
+   		_audioManager = GlobalManager.inst.audioManager;
+    }
+
+    public void ResetObject()
+    {
+    }
+
+    public void BreakCirkle(bool isAddLevel)
+    {
+        GlobalManager.inst.gameStorage.allLevelDistSum++;
+        CameraController.Instance.Aim = true;
+        foreach (GameObject go in DeSertThis)
+        {
+            go.SetActive(false);
+        }
+        // Disabling the collider stops a second OnTriggerEnter from breaking the ring twice before
+        // SetGround re-enables it.
+        Colliderr.enabled = false;
+        foreach (var un in Whereonearth)
+        {
+            un.PlayForward();
+        }
+        LevelGeneration.Instance.AddNewLevelBit();
+        if (isAddLevel)
+        {
+            LevelGeneration.Instance.currentLevel++;
+        }
+        // The cast truncates currentLevel, so levels 0 and 1 reset pitch to 1; from 2 upward each
+        // break raises it by 0.1, e.g. the third break after a reset plays at 1.1.
+        if ((int)LevelGeneration.Instance.currentLevel < 2)
+        {
+            _audioManager.pitch = 1f;
+            _audioManager.PlayLevelSound(_audioManager.LevelUpSounds[1], _audioManager.pitch, 1f);
+        }
+        else
+        {
+            _audioManager.pitch += 0.1f;
+            if ((int)LevelGeneration.Instance.currentLevel == 4)
+            {
+                GameUI.instance.gameUIAnims.SetBool("Combo", true);
+            }
+            if ((int)LevelGeneration.Instance.currentLevel >= 5)
+            {
+                GameUI.instance.gameUIAnims.SetBool("Ccombo", true);
+            }
+            _audioManager.PlayLevelSound(_audioManager.LevelUpSounds[1], _audioManager.pitch, 1f);
+        }
+        // Progress grows with the level: level 3 adds 21, level 5 adds 35.
+        GameUI.instance.AddProgress(7 * ((int)LevelGeneration.Instance.currentLevel), true);
+        StartCoroutine(SetGround());
+        if (GlobalManager.inst.gameStorage.complexity == VariableManager.Complexity.OneTry)
+        {
+            PlayerController.Instance.wantedPlay = 0;
+            FlipTween.gameObject.SetActive(false);
+        }
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            BreakCirkle(true);
+            PlayerController.Instance.CheckGround();
+        }
+    }
+
+    IEnumerator SetGround()
+    {
+        yield return new WaitForSeconds(0.5f);
+        PlayerController.Instance.listenInput = false;
+        foreach (GameObject go in DeSertThis)
+        {
+            go.SetActive(true);
+        }
+        foreach (var un in Whereonearth)
+        {
+            // Rewinding and disabling the tweens lets PlayForward start them from the beginning on
+            // the next break.
+            un.ResetToBeginning();
+            un.enabled = false;
+        }
+        Colliderr.enabled = true;
+        Mapthor.transform.localPosition = Vector3.zero;
+        Mapthor.SetActive(false);
+        // FlipTween is null-checked here but not in the OneTry branch of BreakCirkle, which
+        // dereferences it directly.
+        if (FlipTween != null)
+        {
+            FlipTween.gameObject.SetActive(true);
+            FlipTween.ResetToBeginning();
+        }
+    }
+
+    void OnEnable()
+    {
+        // Coins are regenerated every time the ring is enabled, not only once at start.
+        if (CoinGenerator != null)
+            CoinGenerator.GenerateCoins();
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class LevelRotateController : MonoBehaviour
+{
+	public Transform Level;
+
+	public bool dragged;
+
+	public float rotateSpeed = 8f;
+
+	private void Start()
+	{
+	}
+
+	private void OnMouseDrag()
+	{
+		if (!this.dragged)
+		{
+			// Hides the hint on the first drag even before the game has started.
+			this.dragged = true;
+			GameUI.instance.rotateHint.enabled = false;
+		}
+		if (CameraController.instance.started && !PlayerController.instance.gameFinished && !GameUI.instance.menuOpened)
+		{
+			// 0.017453292 converts degrees to radians, so a Mouse X of 1 at speed 8 turns about
+			// 0.14.
+			float num = Input.GetAxis("Mouse X") * this.rotateSpeed * 0.017453292f;
+			this.Level.Rotate(Vector3.down, num);
+		}
+	}
+}

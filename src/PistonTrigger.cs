@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class PistonTrigger : MonoBehaviour
+{
+    private void OnCollisionEnter(Collision name)
+    {
+        if (name.collider.tag == "Player")
+        {
+            CameraController.instance.CameraShake();
+
+            PlayerController.instance.currentPlayer.playerFallByPiston.DOPlay();
+
+            // The player is moved to the stored checkpoint before Death runs, so death handling
+            // sees the checkpoint position.
+            PlayerController.instance.transform.position = PlayerController.instance.checkpint;
+            PlayerController.instance.Death();
+
+            GameUI.instance.ShowEndGame();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Restart : MonoBehaviour
+{
+    private void OnTriggerEnter(Collider name)
+    {
+        // Ends the run only while playing and while levelState's numeric value is below 3.
+        if (name.tag == "Player" && PlayerController.instance.isPlaying && ((int)LevelGeneration.instance.levelState) < 3)
+        {
+            CameraController.instance.CameraShake();
+            // Disabling this object stops further enters from repeating the death sequence.
+            this.gameObject.SetActive(false);
+            PlayerController.instance.Death();
+            GameUI.instance.ShowEndGameUI();
+            PlayerController.instance.isDead = true;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class TightTrigger : MonoBehaviour
+{
+
+    private void OnTriggerEnter(Collider name)
+    {
+        if (name.tag == "Player")
+        {
+            GameUI.instance.VeryTightly();
+            GlobalManager.instance.glm.CheckAllTightCount();
+            // Deactivating the object makes each zone praise and count one squeeze at most.
+            this.gameObject.SetActive(false);
+        }
+        
+    }
+}

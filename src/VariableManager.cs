@@ -1,0 +1,126 @@
+using CodeStage.AntiCheat.ObscuredTypes;
+using I2.Loc;
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Holds the saved progress, reward settings and startup language, reading them back in Awake
+/// before other scripts use them.
+/// </summary>
+public class VariableManager : MonoBehaviour
+{
+	private void Awake()
+	{
+		if (ObscuredPrefs.HasKey("VariablesData"))
+		{
+			// Fields are read by position, so the order must match SaveData; fewer than eight
+			// parts or a non-number throws here.
+			string[] array = ObscuredPrefs.GetString("VariablesData").Split(new char[]
+			{
+				','
+			});
+			this.HighScore = int.Parse(array[0]);
+			this.Coins = int.Parse(array[1]);
+			this.AllCoins = int.Parse(array[2]);
+			this.HighestLevel = int.Parse(array[3]);
+			this.LastPlayed = int.Parse(array[4]);
+			this.OfferwallRewardsAmount = int.Parse(array[5]);
+			this.OfferwallRewardsDay = int.Parse(array[6]);
+			this.VUNumberOfViews = int.Parse(array[7]);
+		}
+		else
+		{
+			// Only a first run with no saved data gets the default coin count.
+			this.Coins = this.DefaultCoins;
+		}
+		if (ObscuredPrefs.HasKey("RewardSettings"))
+		{
+			string[] array2 = ObscuredPrefs.GetString("RewardSettings").Split(new char[]
+			{
+				','
+			});
+			// byte.Parse throws for values outside 0 to 255.
+			this.AdvertisementAdditionalReward = byte.Parse(array2[0]);
+			this.InterstitialAdditionalReward = byte.Parse(array2[1]);
+		}
+		if (PlayerPrefs.HasKey("Language"))
+		{
+			LocalizationManager.CurrentLanguage = PlayerPrefs.GetString("Language");
+		}
+	}
+
+	public void SaveAdditionalRevards(byte advReward, byte ixReward)
+	{
+		this.AdvertisementAdditionalReward = advReward;
+		this.InterstitialAdditionalReward = ixReward;
+		// Stored as "adv,ix", the order Awake reads back.
+		ObscuredPrefs.SetString("RewardSettings", string.Format("{0},{1}", this.AdvertisementAdditionalReward, this.InterstitialAdditionalReward));
+		ObscuredPrefs.Save();
+	}
+
+	public void SaveData()
+	{
+		string text = string.Empty;
+		// The spaces after some commas are tolerated on load because int.Parse accepts surrounding
+		// whitespace.
+		text = string.Format("{0},{1},{2},{3}, {4}, {5}, {6}, {7}", new object[]
+		{
+			this.HighScore,
+			this.Coins,
+			this.AllCoins,
+			this.HighestLevel,
+			this.LastPlayed,
+			this.OfferwallRewardsAmount,
+			this.OfferwallRewardsDay,
+			this.VUNumberOfViews
+		});
+		ObscuredPrefs.SetString("VariablesData", text);
+		ObscuredPrefs.Save();
+	}
+
+	public VariableManager.changeMusic Music;
+
+	public byte AdvertisementAdditionalReward;
+
+	public byte InterstitialAdditionalReward;
+
+	[HideInInspector]
+	public int HighscorePrize;
+
+	public ObscuredInt DefaultCoins;
+
+	public ObscuredInt HighScore = 0;
+
+	public ObscuredInt HighScoreDay = 0;
+
+	public ObscuredInt Coins = 0;
+
+	public ObscuredInt AllCoins = 0;
+
+	public ObscuredInt HighestLevel = 0;
+
+	/// <summary>
+	/// -1 means no level has been played yet.
+	/// </summary>
+	public ObscuredInt LastPlayed = -1;
+
+	public bool ShareGame = true;
+
+	public ObscuredInt selectedCollectable = 0;
+
+	public ObscuredInt selectedPowerUp = 0;
+
+	[HideInInspector]
+	public ObscuredInt OfferwallRewardsAmount = 0;
+
+	public ObscuredInt OfferwallRewardsDay = 0;
+
+	public ObscuredInt VUNumberOfViews = 0;
+
+	public enum changeMusic
+	{
+		Simple,
+		OneTry,
+		Infinite
+	}
+}
