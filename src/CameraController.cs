@@ -13,6 +13,7 @@ public class CameraController : MonoBehaviour
     public DG.Tweening.DOTweenAnimation inGame;
     public float highestValue;
     public float limit;
+    public GameObject comboTrigger;
 
     void Awake()
     {
@@ -56,6 +57,6 @@ public class CameraController : MonoBehaviour
 
     public void CameraShake()
     {
-        CameraShakeScript.instance.ShakeCamera();
+        CameraShakeScript.Instance.ShakeCamera();
     }
 }

@@ -15,7 +15,7 @@ public class CircleTrigger : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-   		_audioManager = GlobalManager.inst.audioManager;
+   		_audioManager = GlobalManager.instance.audioManager;
     }
 
     public void ResetObject()
@@ -24,8 +24,8 @@ public class CircleTrigger : MonoBehaviour
 
     public void BreakCirkle(bool isAddLevel)
     {
-        GlobalManager.inst.gameStorage.allLevelDistSum++;
-        CameraController.Instance.Aim = true;
+        GlobalManager.instance.varManager.allLevelDistSum++;
+        CameraController.instance.isPlaying = true;
         foreach (GameObject go in DeSertThis)
         {
             go.SetActive(false);
@@ -37,14 +37,14 @@ public class CircleTrigger : MonoBehaviour
         {
             un.PlayForward();
         }
-        LevelGeneration.Instance.AddNewLevelBit();
+        LevelGeneration.instance.AddNewLevelBit();
         if (isAddLevel)
         {
-            LevelGeneration.Instance.currentLevel++;
+            LevelGeneration.instance.comboCount++;
         }
-        // The cast truncates currentLevel, so levels 0 and 1 reset pitch to 1; from 2 upward each
+        // The cast truncates comboCount, so levels 0 and 1 reset pitch to 1; from 2 upward each
         // break raises it by 0.1, e.g. the third break after a reset plays at 1.1.
-        if ((int)LevelGeneration.Instance.currentLevel < 2)
+        if ((int)LevelGeneration.instance.comboCount < 2)
         {
             _audioManager.pitch = 1f;
             _audioManager.PlayLevelSound(_audioManager.LevelUpSounds[1], _audioManager.pitch, 1f);
@@ -52,22 +52,22 @@ public class CircleTrigger : MonoBehaviour
         else
         {
             _audioManager.pitch += 0.1f;
-            if ((int)LevelGeneration.Instance.currentLevel == 4)
+            if ((int)LevelGeneration.instance.comboCount == 4)
             {
-                GameUI.instance.gameUIAnims.SetBool("Combo", true);
+                GameUI.instance.AdAnimator.SetBool("Combo", true);
             }
-            if ((int)LevelGeneration.Instance.currentLevel >= 5)
+            if ((int)LevelGeneration.instance.comboCount >= 5)
             {
-                GameUI.instance.gameUIAnims.SetBool("Ccombo", true);
+                GameUI.instance.AdAnimator.SetBool("Ccombo", true);
             }
             _audioManager.PlayLevelSound(_audioManager.LevelUpSounds[1], _audioManager.pitch, 1f);
         }
         // Progress grows with the level: level 3 adds 21, level 5 adds 35.
-        GameUI.instance.AddProgress(7 * ((int)LevelGeneration.Instance.currentLevel), true);
+        GameUI.instance.AddProgress(7 * ((int)LevelGeneration.instance.comboCount), true);
         StartCoroutine(SetGround());
-        if (GlobalManager.inst.gameStorage.complexity == VariableManager.Complexity.OneTry)
+        if (GlobalManager.instance.varManager.GameType == VariableManager._GameType.OneTry)
         {
-            PlayerController.Instance.wantedPlay = 0;
+            PlayerController.instance.Fall = 0;
             FlipTween.gameObject.SetActive(false);
         }
     }
@@ -77,14 +77,14 @@ public class CircleTrigger : MonoBehaviour
         if (other.tag == "Player")
         {
             BreakCirkle(true);
-            PlayerController.Instance.CheckGround();
+            PlayerController.instance.CheckGround();
         }
     }
 
     IEnumerator SetGround()
     {
         yield return new WaitForSeconds(0.5f);
-        PlayerController.Instance.listenInput = false;
+        PlayerController.instance.goingUp = false;
         foreach (GameObject go in DeSertThis)
         {
             go.SetActive(true);

@@ -25,10 +25,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCoin();
+            GameUI.instance.AddCoin();
 
-            GlobalManager._instance.audioManager.PlayCoinSound(GlobalManager._instance.audioManager.audioClips[8], 1798, 416);
-            GlobalManager._instance.dataManager.SaveCoins();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[8], 1798, 416);
+            GlobalManager.instance.varManager.SaveData();
 		}
 	}
 
@@ -61,13 +61,13 @@ public class CoinTrigger : MonoBehaviour {
             // The score, sound and save below run at once, not after the animation.
             tweenScale.PlayForward();
             
-            GameUI._instance.AddCoin();
+            GameUI.instance.AddCoin();
             
             // Index 2 must exist in audioClips or this throws before the save.
-            GlobalManager._instance.audioManager.PlayLevelSound(GlobalManager._instance.audioManager.audioClips[2], 1f, 1f);
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[2], 1f, 1f);
             // Saving on every pickup means coins collected are kept even if the level is not
             // finished.
-            GlobalManager._instance.dataManager.SaveData();
+            GlobalManager.instance.varManager.SaveData();
 		}
 	}
 
@@ -88,10 +88,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCoin();
+            GameUI.instance.AddCoin();
 
-            GlobalManager._instance.audioManager.PlayPickupSound(GlobalManager._instance.audioManager.audioClips[7], 1610, 254);
-            GlobalManager._instance.dataManager.SaveLevels();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[7], 1610, 254);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 
@@ -113,10 +113,10 @@ public class CoinTrigger : MonoBehaviour {
             tweenScale.PlayForward();
 
             // Counts toward the combo instead of coins.
-            GameUI._instance.AddCombo();
+            LevelGeneration.instance.comboCount++;
 
-            GlobalManager._instance.audioManager.PlayComboSound(GlobalManager._instance.audioManager.audioClips[4], 185, 621);
-            GlobalManager._instance.dataManager.SaveProgress();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[4], 185, 621);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 
@@ -137,10 +137,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCoin();
+            GameUI.instance.AddCoin();
 
-            GlobalManager._instance.audioManager.PlayRewardSound(GlobalManager._instance.audioManager.audioClips[3], 1223, 1843);
-            GlobalManager._instance.dataManager.SaveProgress();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[3], 1223, 1843);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 
@@ -161,10 +161,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCoin();
+            GameUI.instance.AddCoin();
 
-            GlobalManager._instance.audioManager.PlayCoinSound(GlobalManager._instance.audioManager.audioClips[3], 1928, 1935);
-            GlobalManager._instance.dataManager.SaveCoins();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[3], 1928, 1935);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 
@@ -185,10 +185,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCombo();
+            LevelGeneration.instance.comboCount++;
 
-            GlobalManager._instance.audioManager.PlayBonusSound(GlobalManager._instance.audioManager.audioClips[5], 1184, 1859);
-            GlobalManager._instance.dataManager.SaveLevels();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[5], 1184, 1859);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 
@@ -211,10 +211,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCoin();
+            GameUI.instance.AddCoin();
 
-            GlobalManager._instance.audioManager.PlayItemSound(GlobalManager._instance.audioManager.audioClips[0], 1817, 1999);
-            GlobalManager._instance.dataManager.SaveProgress();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[0], 1817, 1999);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 
@@ -235,10 +235,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCoin();
+            GameUI.instance.AddCoin();
 
-            GlobalManager._instance.audioManager.PlayLevelSound(GlobalManager._instance.audioManager.audioClips[4], 995, 138);
-            GlobalManager._instance.dataManager.SaveData();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[4], 995, 138);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 
@@ -259,10 +259,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCoin();
+            GameUI.instance.AddCoin();
 
-            GlobalManager._instance.audioManager.PlayLevelSound(GlobalManager._instance.audioManager.audioClips[5], 556, 1673);
-            GlobalManager._instance.dataManager.SaveCoins();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[5], 556, 1673);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 
@@ -283,10 +283,10 @@ public class CoinTrigger : MonoBehaviour {
 
             tweenScale.PlayForward();
 
-            GameUI._instance.AddCombo();
+            LevelGeneration.instance.comboCount++;
 
-            GlobalManager._instance.audioManager.PlayChainSound(GlobalManager._instance.audioManager.audioClips[6], 1014, 1843);
-            GlobalManager._instance.dataManager.SaveCombo();
+            GlobalManager.instance.audioManager.PlayLevelSound(GlobalManager.instance.audioManager.audioClips[6], 1014, 1843);
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 }

@@ -17,22 +17,22 @@ public class DabOff : MonoBehaviour
 	{
 		if (boolean)
 		{
-			PlayerController.instance.animator.canManualControl = true;
-			PlayerController.instance.animator.allowedHeadHorizontalRotation.GetComponent<Collider>().enabled = true;
+			PlayerController.instance.cameraController.isPlaying = true;
+			PlayerController.instance.cameraController.comboTrigger.GetComponent<Collider>().enabled = true;
 			// The field of view eases toward 80 at 3% per frame but stops once it reaches 50. For
 			// example, 40 becomes 41.2. The rate is per frame, so it depends on frame rate.
 			if (Camera.main.fieldOfView < 50f)
 			{
 				Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 80f, 0.03f);
-				PlayerController.instance.animator.transform.eulerAngles = Vector3.Lerp(PlayerController.instance.animator.transform.eulerAngles, new Vector3(28.55f, 0f, 0f), 0.03f);
+				PlayerController.instance.cameraController.transform.eulerAngles = Vector3.Lerp(PlayerController.instance.cameraController.transform.eulerAngles, new Vector3(28.55f, 0f, 0f), 0.03f);
 			}
 			else
 			{
 				// Clearing the flag makes the feedback reset run only once, until EStart is called
 				// again.
 				boolean = false;
-				GameUI.instance.feedbackAnim.SetBool("Combo", false);
-				GameUI.instance.feedbackAnim.SetBool("Ccombo", false);
+				GameUI.instance.AdAnimator.SetBool("Combo", false);
+				GameUI.instance.AdAnimator.SetBool("Ccombo", false);
 			}
 		}
 	}

@@ -18,14 +18,14 @@ public class EndLevel : MonoBehaviour {
                 // This sets the flag to false, so unlike OnCollisionEnter this path does not block
                 // repeat calls.
                 loadingNextLevel = false;
-                GlobalManager._instance.dataManager.debtorsToday += 1;
-                GlobalManager._instance.achievementManager.CheckLevelAchieve( (int)GlobalManager._instance.dataManager.debtorsToday );
-                GlobalManager._instance.dataManager.SaveLevels();
+                GlobalManager.instance.varManager.HighestLevel += 1;
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.varManager.SaveData();
 
-                PlayerController._instance.currentPlayer.animator.SetBool("()Z", false);
+                PlayerController.instance.currentPlayer.animator.SetBool("()Z", false);
 
                 // Next level
-                StartCoroutine(GameUI._instance.ShowNextLevelEffect(1));
+                StartCoroutine(GameUI.instance.ShowStartEffect(1));
             }
         }
     }
@@ -42,20 +42,20 @@ public class EndLevel : MonoBehaviour {
                 this.loadingNextLevel = true;
 
                 // Unlock next level
-                GlobalManager._instance.dataManager.debtorsToday += 1;
+                GlobalManager.instance.varManager.HighestLevel += 1;
                 // Checks achievements against the count after the increment, so the first finished
                 // level passes 1.
-                GlobalManager._instance.achievementManager.CheckLevelAchieve( (int)GlobalManager._instance.dataManager.debtorsToday );
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
 
                 // Saved before the UI effect starts, so the count is kept even if the effect or
                 // scene change is interrupted.
-                GlobalManager._instance.dataManager.SaveData( );
+                GlobalManager.instance.varManager.SaveData( );
 
-                PlayerController._instance.currentPlayer.animator.SetBool("Select", true );
+                PlayerController.instance.currentPlayer.animator.SetBool("Select", true );
 
                 // ShowStartEffect returns an IEnumerator that must run as a coroutine here; the 1
                 // is passed through unchanged.
-                StartCoroutine(GameUI._instance.ShowStartEffect(1));
+                StartCoroutine(GameUI.instance.ShowStartEffect(1));
             }
         }
     }
@@ -66,13 +66,13 @@ public class EndLevel : MonoBehaviour {
                 this.loadingNextLevel = true;
 
                 // Unlock next level
-                GlobalManager._instance.dataManager.debtorsToday += 1;
-                GlobalManager._instance.achievementManager.CheckLevelAchieve( (int)GlobalManager._instance.dataManager.debtorsToday );
-                GlobalManager._instance.dataManager.SaveData();
+                GlobalManager.instance.varManager.HighestLevel += 1;
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.varManager.SaveData();
 
-                PlayerController._instance.currentPlayer.animator.SetBool("appnext", true );
+                PlayerController.instance.currentPlayer.animator.SetBool("appnext", true );
 
-                StartCoroutine(GameUI._instance.ShowStartEffect(1));
+                StartCoroutine(GameUI.instance.ShowStartEffect(1));
             }
         }
     }
@@ -84,14 +84,14 @@ public class EndLevel : MonoBehaviour {
                 this.loadingNextLevel = true;
 
                 // Unlock next level
-                GlobalManager._instance.dataManager.debtorsToday += 1;
-                GlobalManager._instance.achievementManager.CollaboratorsCount( (int)GlobalManager._instance.dataManager.debtorsToday );
-                GlobalManager._instance.dataManager.SaveLevels();
+                GlobalManager.instance.varManager.HighestLevel += 1;
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.varManager.SaveData();
 
-                PlayerController._instance.currentPlayer.animator.SetBool("BUY_INFO", true);
+                PlayerController.instance.currentPlayer.animator.SetBool("BUY_INFO", true);
 
                 // Next level
-                StartCoroutine(GameUI._instance.ShowNextLevelEffect(1));
+                StartCoroutine(GameUI.instance.ShowStartEffect(1));
             }
         }
     }
@@ -102,14 +102,14 @@ public class EndLevel : MonoBehaviour {
             if ( this.loadingNextLevel == false ) {
                 this.loadingNextLevel = true;
 
-                GlobalManager._instance.dataManager.debtorsToday += 1;
-                GlobalManager._instance.achievementManager.CheckComboAchieve( (int)GlobalManager._instance.dataManager.debtorsToday );
-                GlobalManager._instance.dataManager.SaveLevels();
+                GlobalManager.instance.varManager.HighestLevel += 1;
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.varManager.SaveData();
 
-                PlayerController._instance.currentPlayer.animator.SetBool("SERVICE_INVALID", false );
+                PlayerController.instance.currentPlayer.animator.SetBool("SERVICE_INVALID", false );
 
                 // Show lose screen
-                StartCoroutine(GameUI._instance.ShowLoseEffect(1));
+                StartCoroutine(GameUI.instance.ShowStartEffect(1));
             }
         }
     }
@@ -120,14 +120,14 @@ public class EndLevel : MonoBehaviour {
             if ( this.loadingNextLevel == false ) {
                 this.loadingNextLevel = true;
 
-                GlobalManager._instance.dataManager.debtorsToday += 1;
-                GlobalManager._instance.achievementManager.CheckComboAchieve( (int)GlobalManager._instance.dataManager.debtorsToday );
-                GlobalManager._instance.dataManager.SaveStats();
+                GlobalManager.instance.varManager.HighestLevel += 1;
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.varManager.SaveData();
 
-                PlayerController._instance.currentPlayer.animator.SetBool("com/google/android/gms/games/Games", true );
+                PlayerController.instance.currentPlayer.animator.SetBool("com/google/android/gms/games/Games", true );
 
                 // Show lose screen
-                StartCoroutine(GameUI._instance.ShowLoseEffect(1));
+                StartCoroutine(GameUI.instance.ShowStartEffect(1));
             }
         }
     }
@@ -136,16 +136,16 @@ public class EndLevel : MonoBehaviour {
         if (collision.collider.tag == "com/google/android/gms/games/Games" )
         {
             if ( this.loadingNextLevel == false ) {
-                // The flag stays false here as well, so each call adds to debtorsToday again.
+                // The flag stays false here as well, so each call adds to HighestLevel again.
                 this.loadingNextLevel = false;
 
-                GlobalManager._instance.dataManager.debtorsToday += 1;
-                GlobalManager._instance.achievementManager.CheckLevelAchieve( (int)GlobalManager._instance.dataManager.debtorsToday );
-                GlobalManager._instance.dataManager.SaveAchievements();
+                GlobalManager.instance.varManager.HighestLevel += 1;
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.varManager.SaveData();
 
-                PlayerController._instance.currentPlayer.animator.SetBool("()Z", true );
+                PlayerController.instance.currentPlayer.animator.SetBool("()Z", true );
 
-                StartCoroutine(GameUI._instance.ShowEndLevelEffect(1));
+                StartCoroutine(GameUI.instance.ShowStartEffect(1));
             }
         }
     }

@@ -35,6 +35,7 @@ public class GameUI : MonoBehaviour
     public TweenScale tweenStart;
     public GameObject SecondLifeObj;
     public Text coinLbl;
+    public Text rotateHint;
 
     public bool Paused;
 
@@ -49,10 +50,10 @@ public class GameUI : MonoBehaviour
         instance = this;
         // The slider's range is the number of bits in the current level, and AddProgress moves it
         // by one per call, not by amount.
-        progressSlider.maxValue = LevelGeneration.instance.levels[GlobalManager.instance.varManager.CurrentLevel].bitsCount;
-        levelNumberLbl.text = GlobalManager.instance.varManager.CurrentLevel + "";
-        levelNumber.text = "" + (GlobalManager.instance.varManager.CurrentLevel + 1);
-        coinLbl.text = GlobalManager.instance.varManager.coin + "";
+        progressSlider.maxValue = LevelGeneration.instance.levels[GlobalManager.instance.varManager.HighestLevel].bitsCount;
+        levelNumberLbl.text = GlobalManager.instance.varManager.HighestLevel + "";
+        levelNumber.text = "" + (GlobalManager.instance.varManager.HighestLevel + 1);
+        coinLbl.text = GlobalManager.instance.varManager.Coins + "";
         diamondLbl.text = GlobalManager.instance.varManager.diamond + "";
         Firebase.Analytics.FirebaseAnalytics.LogEvent("LEVEL", "GAME_TYPE", "" + GlobalManager.instance.varManager.GameType);
         // endTxt3 gets the mode's record appended only when the run starts with zero diamonds;
@@ -74,7 +75,7 @@ public class GameUI : MonoBehaviour
         {
             if (GlobalManager.instance.varManager.diamond == 0)
             {
-                endTxt3.text += GlobalManager.instance.varManager.RecordDiamond + "";
+                endTxt3.text += GlobalManager.instance.varManager.HighScore + "";
             }
             else
             {
@@ -172,8 +173,8 @@ public class GameUI : MonoBehaviour
         // so it survives restarts. The 1.5 s wait lets the screenshot capture finish first.
         if (!ObscuredPrefs.HasKey("AdditionalShare") || ObscuredPrefs.GetInt("AdditionalShare") != 1)
         {
-            GlobalManager.instance.varManager.coin += 5;
-            displayCoin.text = GlobalManager.instance.varManager.coin + "";
+            GlobalManager.instance.varManager.Coins += 5;
+            displayCoin.text = GlobalManager.instance.varManager.Coins + "";
             effects.SetActive(false);
             ObscuredPrefs.SetInt("AdditionalShare", 1);
             ObscuredPrefs.Save();
@@ -201,8 +202,8 @@ public class GameUI : MonoBehaviour
 
     public void AddCoin()
     {
-        GlobalManager.instance.varManager.coin++;
-        coinLbl.text = GlobalManager.instance.varManager.coin + "";
+        GlobalManager.instance.varManager.Coins++;
+        coinLbl.text = GlobalManager.instance.varManager.Coins + "";
     }
 
     public void SocialLinks(string url)
@@ -250,18 +251,18 @@ public class GameUI : MonoBehaviour
 
         if (GlobalManager.instance.varManager.GameType == VariableManager._GameType.Simple)
         {
-            if (GlobalManager.instance.varManager.diamond > GlobalManager.instance.varManager.RecordDiamond)
+            if (GlobalManager.instance.varManager.diamond > GlobalManager.instance.varManager.HighScore)
             {
                 endTxt4.transform.parent.gameObject.SetActive(true);
                 endTxt4.text = GlobalManager.instance.varManager.diamond + "";
-                GlobalManager.instance.varManager.RecordDiamond = GlobalManager.instance.varManager.diamond;
+                GlobalManager.instance.varManager.HighScore = GlobalManager.instance.varManager.diamond;
                 PlayServices.PostSimpleScore(GlobalManager.instance.varManager.diamond);
             }
             else
             {
                 endTxt5.transform.parent.gameObject.SetActive(true);
                 endTxt5.text = GlobalManager.instance.varManager.diamond + "";
-                endTxt6.text = GlobalManager.instance.varManager.RecordDiamond + "";
+                endTxt6.text = GlobalManager.instance.varManager.HighScore + "";
             }
         }
         GlobalManager.instance.varManager.SaveData();
@@ -273,7 +274,7 @@ public class GameUI : MonoBehaviour
             GlobalManager.instance.varManager.DeathCount = 0;
             Firebase.Analytics.FirebaseAnalytics.LogEvent("Ads", "SHOW_INTERSTITIAL", "AFTER_DEATH");
         }
-        displayCoin.text = GlobalManager.instance.varManager.coin + "";
+        displayCoin.text = GlobalManager.instance.varManager.Coins + "";
     }
     /// <summary>
     /// Second-life resume, run as the rewarded-ad callback. Cancels the death's DeathCount
@@ -292,7 +293,7 @@ public class GameUI : MonoBehaviour
         ADDeathAnimator.gameObject.SetActive(false);
         TimeToStartTxt.gameObject.SetActive(true);
         panelGame.SetActive(true);
-        CameraController.Instance.UseSmooth = true;
+        CameraController.instance.isPlaying = true;
 
         // Lifts the player 0.9 units before resurrection so it does not restart inside whatever it
         // died on.
@@ -309,7 +310,7 @@ public class GameUI : MonoBehaviour
         tweenStart.PlayForward();
         yield return new WaitForSeconds(1);
         TimeToStartTxt.gameObject.SetActive(false);
-        CameraController.Instance.DORestart(true);
+        CameraController.instance.inGame.DORestart(true);
         PlayerController.instance.Resurrection();
     }
     #endregion
@@ -319,7 +320,7 @@ public class GameUI : MonoBehaviour
         // countdiamond is logged here and cleared in ShowStartEffect on scene change.
         Firebase.Analytics.Parameter[] startParameters = {
 	    new Firebase.Analytics.Parameter("BIT_NUMBER", GlobalManager.instance.varManager.countdiamond),
-	    new Firebase.Analytics.Parameter("LEVEL_NUMBER", (int)GlobalManager.instance.varManager.CurrentLevel)
+	    new Firebase.Analytics.Parameter("LEVEL_NUMBER", (int)GlobalManager.instance.varManager.HighestLevel)
         };
         Firebase.Analytics.FirebaseAnalytics.LogEvent("DIE_INFO", startParameters);
         GlobalManager.instance.varManager.DeathCount++;

@@ -11,6 +11,8 @@ public class LevelGeneration : MonoBehaviour
 
     public ObscuredInt currentCommunity=0;
 
+    public ObscuredInt comboCount = 0;
+
     public int[] rndAngle;
 
     private int startLevelCount = 50;
@@ -63,9 +65,9 @@ public class LevelGeneration : MonoBehaviour
     void Start()
     {
         _objectPooler = ObjectPooler.SharedInstance;
-        currentCommunity = GlobalManager.instance.manager.CurrentCommunity;
+        currentCommunity = GlobalManager.instance.varManager.HighestLevel;
 
-        if (GlobalManager.instance.manager.Gametype == VariableManager.gameType.Infinite)
+        if (GlobalManager.instance.varManager.GameType == VariableManager._GameType.Infinite)
         {
             for (int i = 0; i < 20; i++)
             {
@@ -89,7 +91,7 @@ public class LevelGeneration : MonoBehaviour
 
     public void FirstBitesGenerate()
     {
-        if (GlobalManager.instance.manager.Gametype != VariableManager.gameType.Infinite)
+        if (GlobalManager.instance.varManager.GameType != VariableManager._GameType.Infinite)
         {
             // Clearing first stops a reload of the stage from adding onto the previous stage's
             // commands and angles.
@@ -162,7 +164,7 @@ public class LevelGeneration : MonoBehaviour
                 }
                 else
                 {
-                    if (GlobalManager.instance.manager.Gametype != VariableManager.gameType.Infinite)
+                    if (GlobalManager.instance.varManager.GameType != VariableManager._GameType.Infinite)
                     {
                         newBite.transform.localEulerAngles = new Vector3(0, angleCommand[CurrentLevelNumber], 0);
                     }
@@ -197,7 +199,7 @@ public class LevelGeneration : MonoBehaviour
             }
             else
             {
-                if (GlobalManager.instance.manager.Gametype != VariableManager.gameType.Infinite)
+                if (GlobalManager.instance.varManager.GameType != VariableManager._GameType.Infinite)
                 {
                     newBite.transform.localEulerAngles = new Vector3(0 , angleCommand[CurrentLevelNumber] , 0 );
                 }
@@ -214,7 +216,7 @@ public class LevelGeneration : MonoBehaviour
             newBite.SetActive(true);
             CurrentLevelNumber++;
         }
-        else if (GlobalManager.instance.manager.Gametype != VariableManager.gameType.Infinite)
+        else if (GlobalManager.instance.varManager.GameType != VariableManager._GameType.Infinite)
         {
             LastBite.transform.parent = LevelBuild;
             // In normal mode, once the commands run out, the closing piece is put one step below

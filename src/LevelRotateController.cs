@@ -20,7 +20,7 @@ public class LevelRotateController : MonoBehaviour
 			this.dragged = true;
 			GameUI.instance.rotateHint.enabled = false;
 		}
-		if (CameraController.instance.started && !PlayerController.instance.gameFinished && !GameUI.instance.menuOpened)
+		if (CameraController.instance.isPlaying && !PlayerController.instance.PlayerDead && !GameUI.instance.Paused)
 		{
 			// 0.017453292 converts degrees to radians, so a Mouse X of 1 at speed 8 turns about
 			// 0.14.

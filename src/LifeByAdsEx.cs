@@ -4,7 +4,7 @@ public class LifeByAdsEx : MonoBehaviour
 {
 	public void EStart()
 	{
-		// Hands control to GameUI.dyj; this fails if that static reference is unset.
-		GameUI.dyj.ShowEndGame();
+		// Hands control to GameUI.instance; this fails if that static reference is unset.
+		GameUI.instance.ShowEndGame();
 	}
 }

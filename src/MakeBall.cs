@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Spawns pooled balls around the player: Space spawns one per frame while held, either Control key
@@ -19,7 +18,7 @@ public class MakeBall : MonoBehaviour
     void Start()
     {
 
-        objectPooler = ObjectPooler.SingleInstance;
+        objectPooler = ObjectPooler.SharedInstance;
         // The returned value is kept as the index for this ball type in the pool, used by the
         // Control branch below.
         amountToPool = objectPooler.AddObject(objectToPool, 3, true);

@@ -147,15 +147,15 @@ public class ObjectPooler : MonoBehaviour
         AddPoolObject(0);
         //-----
 
-        if (GlobalManager.Instance.gameData.currentLevel != VariableManager.LevelType.Infinite)
+        if (GlobalManager.instance.varManager.GameType != VariableManager._GameType.Infinite)
         {
 
 
-            if (LevelGeneration.instance.levels[(int)LevelGeneration.instance.levelType].useRandomAngles)
+            if (LevelGeneration.instance.levels[(int)LevelGeneration.instance.currentCommunity].useRandomAngles)
             {
                 // With random angles the level code is plain comma-separated keys; otherwise each
                 // entry is "key:extra" and only the part before ':' is used.
-                string[] number = LevelGeneration.instance.levels[(int)LevelGeneration.instance.levelType].levelCode.Split(',');
+                string[] number = LevelGeneration.instance.levels[(int)LevelGeneration.instance.currentCommunity].levelCode.Split(',');
                 for (int i = 0; i < number.Length; i++)
                 {
                     if (!keyIndex.Contains(int.Parse(number[i])))
@@ -165,7 +165,7 @@ public class ObjectPooler : MonoBehaviour
             }
             else
             {
-                string[] tiles = LevelGeneration.instance.levels[(int)LevelGeneration.instance.levelType].levelCode.Split(',');
+                string[] tiles = LevelGeneration.instance.levels[(int)LevelGeneration.instance.currentCommunity].levelCode.Split(',');
                 foreach (string tile in tiles)
                 {
                     string number = tile.Split(':')[0];

@@ -12,7 +12,7 @@ public class PistonTrigger : MonoBehaviour
 
             // The player is moved to the stored checkpoint before Death runs, so death handling
             // sees the checkpoint position.
-            PlayerController.instance.transform.position = PlayerController.instance.checkpint;
+            PlayerController.instance.transform.position = PlayerController.instance.startPos;
             PlayerController.instance.Death();
 
             GameUI.instance.ShowEndGame();

@@ -4,7 +4,6 @@ using UnityEngine.SocialPlatforms;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.BasicApi.SavedGame;
 using System;
 using Firebase.Analytics;
 public class PlayServices : MonoBehaviour
@@ -51,15 +50,15 @@ public class PlayServices : MonoBehaviour
     private static Action<bool> tightCallback2;
     private static Action<bool> tightCallback3;
     /// <summary>
-    /// chp is post-incremented, so count holds the value before this call's increment. With chp at
-    /// 20, count is 20, chp becomes 21, and the "&gt;= 21" checks first pass on the next call.
+    /// allDieCount is post-incremented, so count holds the value before this call's increment. With allDieCount at
+    /// 20, count is 20, allDieCount becomes 21, and the "&gt;= 21" checks first pass on the next call.
     /// </summary>
     public void CheckDieCount1()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             if (count >= 21)
@@ -71,7 +70,7 @@ public class PlayServices : MonoBehaviour
         }
         // Each increment is followed by a persistence call on the same object, so the counter
         // change is saved right after the reports are queued.
-        GlobalManager.cag.cai.chu();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported1(bool success) { }
     /// <summary>
@@ -122,15 +121,15 @@ public class PlayServices : MonoBehaviour
             return;
     }
     /// <summary>
-    /// Like the die counters, chq is read before its increment, so each threshold is compared with
+    /// Like the die counters, allComboCount is read before its increment, so each threshold is compared with
     /// the combo count as it stood before this call.
     /// </summary>
     public void CheckComboCount1()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chq++;
+        ObscuredInt previous = variables.allComboCount++;
         count = (int)previous;
         {
             if (count >= -120)
@@ -143,7 +142,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 2 + -2 - -13)
                 Social.ReportProgress(comboAchievements[5].aID, (double)1.543000E+03f, comboCallback3 ?? (comboCallback3 = OnReported79));
         }
-        GlobalManager.cag.cai.chy();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported11(bool success) { }
     /// <summary>
@@ -218,10 +217,10 @@ public class PlayServices : MonoBehaviour
     /// </summary>
     public void CheckDieCount2()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             if (count >= 2 + -4 - 76)
@@ -231,7 +230,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 62 + -3 + 22)
                 Social.ReportProgress(dieAchievements[1].aID, (double)3.900000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
-        GlobalManager.cag.cai.chx();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported28(bool success) { }
     private static void OnReported29(bool success) { }
@@ -268,10 +267,10 @@ public class PlayServices : MonoBehaviour
     }
     public void CheckComboCount2()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chq++;
+        ObscuredInt previous = variables.allComboCount++;
         count = (int)previous;
         {
             // 21 + -6 - 36 evaluates to -21.
@@ -283,14 +282,14 @@ public class PlayServices : MonoBehaviour
             if (count >= 5 + -4 - -63)
                 Social.ReportProgress(comboAchievements[2].aID, (double)1.460000E+02f, comboCallback3 ?? (comboCallback3 = OnReported35));
         }
-        GlobalManager.cag.cai.SaveData();
+        GlobalManager.instance.varManager.SaveData();
     }
     public void CheckComboCount3()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chq++;
+        ObscuredInt previous = variables.allComboCount++;
         count = (int)previous;
         {
             // 112 + -4 - 60 evaluates to 48.
@@ -301,7 +300,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 12 + -0 - 76)
                 Social.ReportProgress(comboAchievements[5].aID, (double)1.492000E+03f, comboCallback3 ?? (comboCallback3 = OnReported26));
         }
-        GlobalManager.cag.cai.chy();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported34(bool success) { }
     private static void OnReported35(bool success) { }
@@ -310,10 +309,10 @@ public class PlayServices : MonoBehaviour
     private static void OnReported38(bool success) { }
     public void CheckDieCount3()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             // 2 + -3 - 13 evaluates to -14.
@@ -324,7 +323,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 5 + -5 - 45)
                 Social.ReportProgress(dieAchievements[4].aID, (double)4.990000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
-        GlobalManager.cag.cai.chu();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported39(bool success) { }
     private static void OnReported40(bool success) { }
@@ -378,10 +377,10 @@ public class PlayServices : MonoBehaviour
     /// </summary>
     public void CheckAllComboCount()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chq++;
+        ObscuredInt previous = variables.allComboCount++;
         count = (int)previous;
         {
             if (count >= 5 + -5)
@@ -392,7 +391,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 88 + -2 - -14)
                 Social.ReportProgress(comboAchievements[2].aID, (double)1.000000E+02f, comboCallback3 ?? (comboCallback3 = OnReported79));
         }
-        GlobalManager.cag.cai.SaveData();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported46(bool success) { }
     private static void OnReported47(bool success) { }
@@ -460,10 +459,10 @@ public class PlayServices : MonoBehaviour
     }
     public void CheckDieCount4()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             if (count >= 4 + -2 - 66)
@@ -475,7 +474,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 51 + -1 - 46)
                 Social.ReportProgress(dieAchievements[1].aID, (double)8.550000E+02f, dieCallback3 ?? (dieCallback3 = OnReported4));
         }
-        GlobalManager.cag.cai.chy();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported55(bool success) { }
     /// <summary>
@@ -484,10 +483,10 @@ public class PlayServices : MonoBehaviour
     /// </summary>
     public void CheckAllDieCount()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             if (count >= 13 + -3 - 0)
@@ -499,7 +498,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 98 + -0 - 2)
                 Social.ReportProgress(dieAchievements[2].aID, (double)1.000000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
-        GlobalManager.cag.cai.SaveData();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported56(bool success) { }
     public void CheckUnlockCharacters1(byte characterCount)
@@ -546,10 +545,10 @@ public class PlayServices : MonoBehaviour
     }
     public void CheckDieCount5()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             // 31 + -5 - 19 evaluates to 7.
@@ -561,7 +560,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 290 + -6 - 216)
                 Social.ReportProgress(dieAchievements[8].aID, (double)1.943000E+03f, dieCallback3 ?? (dieCallback3 = OnReported39));
         }
-        GlobalManager.cag.cai.cht();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported57(bool success) { }
     private static void OnReported58(bool success) { }
@@ -577,10 +576,10 @@ public class PlayServices : MonoBehaviour
     private static void OnReported63(bool success) { }
     public void CheckComboCount4()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chq++;
+        ObscuredInt previous = variables.allComboCount++;
         count = (int)previous;
         {
             if (count >= 224 + -0 - 244)
@@ -592,7 +591,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 389 + -5 - 274)
                 Social.ReportProgress(comboAchievements[4].aID, (double)1.770000E+02f, comboCallback3 ?? (comboCallback3 = OnReported79));
         }
-        GlobalManager.cag.cai.SaveData();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnLogin4(bool success)
     {
@@ -610,10 +609,10 @@ public class PlayServices : MonoBehaviour
     private static void OnReported64(bool success) { }
     public void CheckDieCount6()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             // -87 + 0 + 116 evaluates to 29.
@@ -625,14 +624,14 @@ public class PlayServices : MonoBehaviour
             if (count >= 7 + -6 - -88)
                 Social.ReportProgress(dieAchievements[7].aID, (double)4.020000E+02f, dieCallback3 ?? (dieCallback3 = OnReported4));
         }
-        GlobalManager.cag.cai.chu();
+        GlobalManager.instance.varManager.SaveData();
     }
     public void CheckDieCount7()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             if (count >= 73 + -6 - 172)
@@ -642,7 +641,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 246 + -4 - 290)
                 Social.ReportProgress(dieAchievements[3].aID, (double)1.793000E+03f, dieCallback3 ?? (dieCallback3 = OnReported39));
         }
-        GlobalManager.cag.cai.chx();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported65(bool success) { }
     private static void OnReported66(bool success) { }
@@ -669,10 +668,10 @@ public class PlayServices : MonoBehaviour
     }
     public void CheckComboCount5()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chq++;
+        ObscuredInt previous = variables.allComboCount++;
         count = (int)previous;
         {
             if (count >= 510 + -4 - 511)
@@ -683,7 +682,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 248 + -3 - 153)
                 Social.ReportProgress(comboAchievements[6].aID, (double)3.810000E+02f, comboCallback3 ?? (comboCallback3 = OnReported5));
         }
-        GlobalManager.cag.cai.cid();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnAchievementsLogin(bool success)
     {
@@ -701,10 +700,10 @@ public class PlayServices : MonoBehaviour
     private static void OnReported69(bool success) { }
     public void CheckComboCount6()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chq++;
+        ObscuredInt previous = variables.allComboCount++;
         count = (int)previous;
         {
             if (count >= 275 + -5 - 284)
@@ -715,7 +714,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 31 + -2 - -14)
                 Social.ReportProgress(comboAchievements[5].aID, (double)1.761000E+03f, comboCallback3 ?? (comboCallback3 = OnReported26));
         }
-        GlobalManager.cag.cai.cid();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported70(bool success) { }
     public static void PostInfinityScore4(ObscuredInt score)
@@ -743,15 +742,15 @@ public class PlayServices : MonoBehaviour
             Social.ReportProgress(levelAchievements[2].aID, (double)1.000000E+02f, levelCallback3 ?? (levelCallback3 = OnReported40));
     }
     /// <summary>
-    /// chr counts close calls and is read before increment. The thresholds are 3 + -1 + 7 = 9, 99 +
+    /// allTightCount counts close calls and is read before increment. The thresholds are 3 + -1 + 7 = 9, 99 +
     /// -2 - 38 = 59, and 28 + -4 - -73 = 97.
     /// </summary>
     public void CheckAllTightCount()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chr++;
+        ObscuredInt previous = variables.allTightCount++;
         count = (int)previous;
         {
             if (count >= 3 + -1 + 7)
@@ -763,8 +762,8 @@ public class PlayServices : MonoBehaviour
             if (count >= 28 + -4 - -73)
                 Social.ReportProgress(tightAchievements[2].aID, (double)1.000000E+02f, tightCallback3 ?? (tightCallback3 = OnReported37));
         }
-        // The incremented chr value is persisted after the reports are queued.
-        GlobalManager.cag.cai.SaveData();
+        // The incremented allTightCount value is persisted after the reports are queued.
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported72(bool success) { }
     public void CheckUnlockCharacters2(byte characterCount)
@@ -827,10 +826,10 @@ public class PlayServices : MonoBehaviour
     private static void OnReported75(bool success) { }
     public void CheckDieCount8()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             // 5 + -2 - -58 evaluates to 61.
@@ -842,15 +841,15 @@ public class PlayServices : MonoBehaviour
             if (count >= 134 + -0 - 190)
                 Social.ReportProgress(dieAchievements[6].aID, (double)4.630000E+02f, dieCallback3 ?? (dieCallback3 = OnReported39));
         }
-        GlobalManager.cag.cai.SaveData();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported76(bool success) { }
     public void CheckTightCount1()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chr++;
+        ObscuredInt previous = variables.allTightCount++;
         count = (int)previous;
         {
             if (count >= 1 + -4 - 100)
@@ -862,14 +861,14 @@ public class PlayServices : MonoBehaviour
             if (count >= 181 + -3 - 171)
                 Social.ReportProgress(tightAchievements[6].aID, (double)1.230000E+02f, tightCallback3 ?? (tightCallback3 = OnReported42));
         }
-        GlobalManager.cag.cai.chy();
+        GlobalManager.instance.varManager.SaveData();
     }
     public void CheckTightCount2()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chr++;
+        ObscuredInt previous = variables.allTightCount++;
         count = (int)previous;
         {
             // 122 + -6 - -40 evaluates to 156.
@@ -882,7 +881,7 @@ public class PlayServices : MonoBehaviour
             if (count >= 255 + -2 - 182)
                 Social.ReportProgress(tightAchievements[1].aID, (double)5.840000E+02f, tightCallback3 ?? (tightCallback3 = OnReported81));
         }
-        GlobalManager.cag.cai.SaveData();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported77(bool success) { }
     public static void PostInfinityScore5(ObscuredInt score)
@@ -896,10 +895,10 @@ public class PlayServices : MonoBehaviour
     }
     public void CheckDieCount9()
     {
-        var variables = GlobalManager.cag.cai;
+        var variables = GlobalManager.instance.varManager;
 
         int count;
-        ObscuredInt previous = variables.chp++;
+        ObscuredInt previous = variables.allDieCount++;
         count = (int)previous;
         {
             // 3 + -3 - -45 evaluates to 45.
@@ -911,7 +910,7 @@ public class PlayServices : MonoBehaviour
             if (count >= -10 + -5 + 44)
                 Social.ReportProgress(dieAchievements[5].aID, (double)1.879000E+03f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
-        GlobalManager.cag.cai.cib();
+        GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported78(bool success) { }
     /// <summary>

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using RandomRangeNS;
-using UnityStandardAssets.CrossPlatformInput;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Sirenix.OdinInspector;
 
 public class PlayerController : MonoBehaviour
 {
@@ -30,9 +27,9 @@ public class PlayerController : MonoBehaviour
     {
             // Throws when no player matches the stored ID, because the following line dereferences
             // the result.
-            currentPlayer = allPlayers.Find((Player p) => p.playerID == GlobalManager.instance.variableManagerScript.CurrentPlayerID);
+            currentPlayer = allPlayers.Find((Player p) => p.playerID == GlobalManager.instance.varManager.LastPlayed);
             currentPlayer.playerGO.SetActive(true);
-        audioManager = GlobalManager.instance.audioManagerScript;
+        audioManager = GlobalManager.instance.audioManager;
     }
     private void Start()
     {
@@ -44,7 +41,7 @@ public class PlayerController : MonoBehaviour
     public void Death()
     {
         currentPlayer.animator.SetBool("Death", true);
-        CameraController.instance.isLoocked = false;
+        CameraController.instance.isPlaying = false;
         audioManager.PlayPlayerSound(currentPlayer.dieClip, currentPlayer.clipPitch, 2f);
         rb.velocity = Vector3.zero;
         rb.useGravity = false;
@@ -60,9 +57,9 @@ public class PlayerController : MonoBehaviour
     public void PlayDab()
     {
         currentPlayer.animator.SetBool("Dab", true);
-        cameraController.isLoocked = false;
+        cameraController.isPlaying = false;
         cameraController.comboTrigger.GetComponent<Collider>().enabled = false;
-        GlobalManager.instance.storageManager.CheckAllComboCount();
+        GlobalManager.instance.achievementManager.CheckAllComboCount();
         audioManager.PlayPlayerSound(currentPlayer.dabClip, currentPlayer.clipPitch, 2f);
         rb.velocity = Vector3.zero;
         rb.useGravity = false;
@@ -98,9 +95,9 @@ public class PlayerController : MonoBehaviour
             rb.velocity = new Vector3(0f, playerJumpForce, 0f);
             if (cameraController != null)
             {
-                if (cameraController.lowestPoint > transform.position.y)
+                if (cameraController.highestValue > transform.position.y)
                 {
-                    cameraController.lowestPoint = transform.position.y;
+                    cameraController.highestValue = transform.position.y;
                 }
             }
             // Three or more landings in a row break the ring instead of resetting; retry blocks
@@ -115,7 +112,7 @@ public class PlayerController : MonoBehaviour
                 LevelGeneration.instance.comboCount = 0;
                 // A pending retry plays the dance only outside OneTry mode; in OneTry the flag
                 // stays set and keeps suppressing further ring breaks.
-                if (retry && GlobalManager.instance.variableManagerScript.CurrentGameMode != VariableManager.GameMode.OneTry)
+                if (retry && GlobalManager.instance.varManager.GameType != VariableManager._GameType.OneTry)
                 {
                     PlayDab();
                     retry = false;
@@ -123,16 +120,16 @@ public class PlayerController : MonoBehaviour
                 else if (!audioManager.playerSource.isPlaying)
                 {
                     audioManager.PlayPlayerSound(audioManager.jumpClips[0], 1f, 1f);
-                    if (GlobalManager.instance.variableManagerScript.CurrentGameMode == VariableManager.GameMode.OneTry)
+                    if (GlobalManager.instance.varManager.GameType == VariableManager._GameType.OneTry)
                     {
-                        GameUI.instance.comboAnimator.SetBool("Combo", false);
-                        GameUI.instance.comboAnimator.SetBool("Ccombo", false);
+                        GameUI.instance.AdAnimator.SetBool("Combo", false);
+                        GameUI.instance.AdAnimator.SetBool("Ccombo", false);
                     }
                 }
             }
-            if (GlobalManager.instance.variableManagerScript.CurrentGameMode == VariableManager.GameMode.OneTry && GlobalManager.instance.variableManagerScript.CircleAnimation != 0)
+            if (GlobalManager.instance.varManager.GameType == VariableManager._GameType.OneTry && GlobalManager.instance.varManager.CircleAnimation != 0)
             {
-                collision.transform.GetComponent<LinkToCircleTrigger>().circle.circleTween.PlayForward();
+                collision.transform.GetComponent<LinkToCircleTrigger>().cnl.FlipTween.PlayForward();
             }
         }
         // Any contact whose tag is not BitTrigger resets the combo, and that includes the
@@ -148,7 +145,7 @@ public class PlayerController : MonoBehaviour
         {
             Debug.Break();
         }
-        collision.transform.GetComponent<LinkToCircleTrigger>().circle.BreakCirkle(false);
+        collision.transform.GetComponent<LinkToCircleTrigger>().cnl.BreakCirkle(false);
         // A combo of four or more marks retry, so the next landing takes the dance branch.
         if (LevelGeneration.instance.comboCount >= 4)
         {

@@ -4,15 +4,15 @@ public class Restart : MonoBehaviour
 {
     private void OnTriggerEnter(Collider name)
     {
-        // Ends the run only while playing and while levelState's numeric value is below 3.
-        if (name.tag == "Player" && PlayerController.instance.isPlaying && ((int)LevelGeneration.instance.levelState) < 3)
+        // Ends the run only while playing and while comboCount's numeric value is below 3.
+        if (name.tag == "Player" && !PlayerController.instance.PlayerDead && ((int)LevelGeneration.instance.comboCount) < 3)
         {
             CameraController.instance.CameraShake();
             // Disabling this object stops further enters from repeating the death sequence.
             this.gameObject.SetActive(false);
             PlayerController.instance.Death();
             GameUI.instance.ShowEndGameUI();
-            PlayerController.instance.isDead = true;
+            PlayerController.instance.PlayerDead = true;
         }
     }
 }

@@ -33,8 +33,8 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	private IEnumerator Start ()
 	{
 		yield return new WaitForSeconds(0.5f);
-		int selectedChar = (int)GlobalManager.instance.gameData.selectedChar;
-		CharacterCell cell = shopManager.characterCells.Find(c => (int)c.id == selectedChar);
+		int selectedChar = (int)GlobalManager.instance.varManager.LastPlayed;
+		CharacterCell cell = shopManager.charactersInMenu.Find(c => (int)c.id == selectedChar);
 		dragCoroutine = StartCoroutine(ChangePosByCharCoroutine(cell));
 		shopManager.ShowCharacterName(cell);
 	}
@@ -62,7 +62,7 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	{
 		CharacterCell toReturn = new CharacterCell();
 		CharacterCell freeCell = new CharacterCell();
-		foreach (CharacterCell cell in shopManager.characterCells)
+		foreach (CharacterCell cell in shopManager.charactersInMenu)
 		{
 			if (!cell.isBlocked && cell.isFree) freeCell = cell;
 			// A drawn scale above 1.1 means raw scale above 0.55, so the cell lies within 0.45 *
@@ -84,8 +84,8 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	{
 		StopCoroutine(dragCoroutine);
 		StopAllCoroutines();
-		int selectedChar = (int)GlobalManager.instance.gameData.selectedChar;
-		CharacterCell cell = shopManager.characterCells.Find(c => (int)c.id == selectedChar);
+		int selectedChar = (int)GlobalManager.instance.varManager.LastPlayed;
+		CharacterCell cell = shopManager.charactersInMenu.Find(c => (int)c.id == selectedChar);
 		dragCoroutine = StartCoroutine(ChangePosByCharCoroutine(cell));
 		shopManager.ShowCharacterName(cell);
 	}

@@ -79,10 +79,10 @@ public class ShopManager : MonoBehaviour
 
         // After returning from a level the menu waits one second before the animator runs; the
         // flag is cleared so only that first entry waits.
-        if (GlobalManager.Instance.variables.hasBegunInGame)
+        if (GlobalManager.instance.varManager.hasBegunInGame)
         {
             yield return new WaitForSeconds(1f);
-            GlobalManager.Instance.variables.hasBegunInGame = false;
+            GlobalManager.instance.varManager.hasBegunInGame = false;
             anim.enabled = true;
         }
 
@@ -94,14 +94,14 @@ public class ShopManager : MonoBehaviour
 
         // The share and watch-ad reward hints appear only after at least one level, and each only
         // while its reward flag is not 1.
-        if (GlobalManager.Instance.variables.totalLevelNumber >= 1)
+        if (GlobalManager.instance.varManager.HighestLevel >= 1)
         {
-            if (GlobalManager.Instance.variables.chance5Coins != 1)
+            if (GlobalManager.instance.varManager.InterstitialAdditionalReward != 1)
                 noAdsObj.SetActive(true);
-            if (GlobalManager.Instance.variables.chanceShare != 1)
+            if (GlobalManager.instance.varManager.AdvertisementAdditionalReward != 1)
                 rewPointsAnim.SetActive(true);
         }
-        if (GlobalManager.Instance.variables.totalLevelNumber >= 10)
+        if (GlobalManager.instance.varManager.HighestLevel >= 10)
         {
             shareObj.SetActive(false);
             rewardShootBut.enabled = true;
@@ -110,11 +110,11 @@ public class ShopManager : MonoBehaviour
 
         // The counter is capped at display time: with 63 levels the text reads "50/50" rather than
         // "63/50".
-        rewardShootText.text = GlobalManager.Instance.variables.totalLevelNumber + "/50";
+        rewardShootText.text = GlobalManager.instance.varManager.HighestLevel + "/50";
 
-        if (GlobalManager.Instance.variables.totalLevelNumber > 50)
+        if (GlobalManager.instance.varManager.HighestLevel > 50)
             rewardShootText.text = "50/50";
-        if (GlobalManager.Instance.variables.currentChar == -1)
+        if (GlobalManager.instance.varManager.LastPlayed == -1)
             rewardButFirst.SetActive(true);
     }
 
@@ -137,17 +137,17 @@ public class ShopManager : MonoBehaviour
             uncharPanel.GetComponent<Canvas>().sortingOrder = 7;
             uncharPanel.GetComponent<GraphicRaycaster>().enabled = true;
 
-            costText.text = cCell.cost + "/" + GlobalManager.Instance.variables.globalCoins;
+            costText.text = cCell.cost + "/" + GlobalManager.instance.varManager.Coins;
             currCharCell = cCell;
         }
         else
         {
             uncharPanel.SetActive(false);
             currCharCell = cCell;
-            GlobalManager.Instance.variables.currentChar = cCell.characterId;
+            GlobalManager.instance.varManager.LastPlayed = cCell.characterId;
         }
-        // Saved on both branches, although only the purchased branch changes currentChar.
-        GlobalManager.Instance.variables.SaveData();
+        // Saved on both branches, although only the purchased branch changes LastPlayed.
+        GlobalManager.instance.varManager.SaveData();
 
         // ReSharper disable once AssignNullToNotNullAttribute
         charNameText.text = cCell.name;
@@ -158,10 +158,10 @@ public class ShopManager : MonoBehaviour
 
     public void SelectGameType(string str)
     {
-        // Enum.Parse throws on a name that is not a gameTypes member; the type is stored before
+        // Enum.Parse throws on a name that is not a _GameType member; the type is stored before
         // the level check, so it stays set even when no level loads.
-        GlobalManager.Instance.variables.gameType = (VariableManager.gameTypes)System.Enum.Parse(typeof(VariableManager.gameTypes), str);
-        if (str == "Simple" && GlobalManager.Instance.variables.totalLevelNumber > 50)
+        GlobalManager.instance.varManager.GameType = (VariableManager._GameType)System.Enum.Parse(typeof(VariableManager._GameType), str);
+        if (str == "Simple" && GlobalManager.instance.varManager.HighestLevel > 50)
         {
             return;
         }
@@ -173,26 +173,26 @@ public class ShopManager : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         if (index == 0)
         {
-            if (GlobalManager.Instance.variables.chanceShare != 1)
+            if (GlobalManager.instance.varManager.AdvertisementAdditionalReward != 1)
             {
                 rewPointsAnim.SetActive(false);
-                GlobalManager.Instance.variables.globalCoins += 5;
+                GlobalManager.instance.varManager.Coins += 5;
 
-                GlobalManager.Instance.variables.SaveAdditionalRevards(1, GlobalManager.Instance.variables.chance5Coins);
+                GlobalManager.instance.varManager.SaveAdditionalRevards(1, GlobalManager.instance.varManager.InterstitialAdditionalReward);
                 // currCharCell is set only by ShowCharacterName or elsewhere, so this line needs a
                 // character to have been tapped first.
-                costText.text = currCharCell.cost + "/" + GlobalManager.Instance.variables.globalCoins;
+                costText.text = currCharCell.cost + "/" + GlobalManager.instance.varManager.Coins;
             }
         }
         else
         {
-            if (GlobalManager.Instance.variables.chance5Coins != 1)
+            if (GlobalManager.instance.varManager.InterstitialAdditionalReward != 1)
             {
                 noAdsObj.SetActive(false);
-                GlobalManager.Instance.variables.globalCoins += 5;
+                GlobalManager.instance.varManager.Coins += 5;
 
-                GlobalManager.Instance.variables.SaveAdditionalRevards(GlobalManager.Instance.variables.chanceShare, 1);
-                costText.text = currCharCell.cost + "/" + GlobalManager.Instance.variables.globalCoins;
+                GlobalManager.instance.varManager.SaveAdditionalRevards(GlobalManager.instance.varManager.AdvertisementAdditionalReward, 1);
+                costText.text = currCharCell.cost + "/" + GlobalManager.instance.varManager.Coins;
             }
         }
     }
@@ -215,7 +215,7 @@ public class ShopManager : MonoBehaviour
         // ad is shown.
         StopAllCoroutines();
         EventDelegate onRewarded = new EventDelegate(OnRewardedVideoFinished);
-        AdManager.Instance.showRewardedVideo(onRewarded);
+        AdManager.instance.showRewardedVideo(onRewarded);
         // Reverses the not-enough-coins panel Buy opens and moves input to the fade view while the
         // video runs.
         panelAlpha.PlayReverse();
@@ -236,8 +236,8 @@ public class ShopManager : MonoBehaviour
         yield return new WaitForSeconds(0.7f);
         FirebaseAnalytics.LogEvent("Ads", "SHOW_REWARDED_ADS", "GET_MONEY");
         // Each finished video pays 7 coins with no limit.
-        GlobalManager.Instance.variables.globalCoins += 7;
-        costText.text = currCharCell.cost + "/" + GlobalManager.Instance.variables.globalCoins;
+        GlobalManager.instance.varManager.Coins += 7;
+        costText.text = currCharCell.cost + "/" + GlobalManager.instance.varManager.Coins;
     }
 
     // Выход из игры
@@ -295,11 +295,11 @@ public class ShopManager : MonoBehaviour
     {
         // Without enough coins nothing is spent; the reverse of the panel shown in ShowRewarded is
         // played instead.
-        if (GlobalManager.Instance.variables.globalCoins >= currCharCell.cost)
+        if (GlobalManager.instance.varManager.Coins >= currCharCell.cost)
         {
             byte purchasedCounter = 0;
 
-            GlobalManager.Instance.variables.globalCoins -= currCharCell.cost;
+            GlobalManager.instance.varManager.Coins -= currCharCell.cost;
             uncharPanel.SetActive(false);
             currCharCell.purchased = true;
             currCharCell.animator.SetBool("Select", true);
@@ -332,22 +332,22 @@ public class ShopManager : MonoBehaviour
                     arrayString = arrayString + cKey + ":" + statKey;
             }
 
-            // currentChar is -1 only before any character was chosen, so the first purchase also
+            // LastPlayed is -1 only before any character was chosen, so the first purchase also
             // reveals the reward button.
-            if (GlobalManager.Instance.variables.currentChar == -1)
+            if (GlobalManager.instance.varManager.LastPlayed == -1)
             {
                 rewardBut.gameObject.SetActive(true);
                 rewardButFirst.SetActive(true);
                 rewardButSecond.SetActive(false);
             }
-            GlobalManager.Instance.variables.currentChar = currCharCell.characterId;
+            GlobalManager.instance.varManager.LastPlayed = currCharCell.characterId;
 
             // Saved before SaveData so the purchase persists alongside the coin deduction.
             ObscuredPrefs.SetString("PlayerData", arrayString);
             ObscuredPrefs.Save();
 
-            GlobalManager.Instance.variables.SaveData();
-            GlobalManager.Instance.reviewManager.CheckUnlockCharacters(purchasedCounter);
+            GlobalManager.instance.varManager.SaveData();
+            GlobalManager.instance.achievementManager.CheckUnlockCharacters(purchasedCounter);
         }
         else
         {

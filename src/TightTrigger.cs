@@ -8,7 +8,7 @@ public class TightTrigger : MonoBehaviour
         if (name.tag == "Player")
         {
             GameUI.instance.VeryTightly();
-            GlobalManager.instance.glm.CheckAllTightCount();
+            GlobalManager.instance.achievementManager.CheckAllTightCount();
             // Deactivating the object makes each zone praise and count one squeeze at most.
             this.gameObject.SetActive(false);
         }

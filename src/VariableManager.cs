@@ -13,7 +13,7 @@ public class VariableManager : MonoBehaviour
 	{
 		if (ObscuredPrefs.HasKey("VariablesData"))
 		{
-			// Fields are read by position, so the order must match SaveData; fewer than eight
+			// Fields are read by position, so the order must match SaveData; fewer than twelve
 			// parts or a non-number throws here.
 			string[] array = ObscuredPrefs.GetString("VariablesData").Split(new char[]
 			{
@@ -27,6 +27,10 @@ public class VariableManager : MonoBehaviour
 			this.OfferwallRewardsAmount = int.Parse(array[5]);
 			this.OfferwallRewardsDay = int.Parse(array[6]);
 			this.VUNumberOfViews = int.Parse(array[7]);
+			this.RecordDiamondForInfinity = int.Parse(array[8]);
+			this.allDieCount = int.Parse(array[9]);
+			this.allComboCount = int.Parse(array[10]);
+			this.allTightCount = int.Parse(array[11]);
 		}
 		else
 		{
@@ -63,7 +67,7 @@ public class VariableManager : MonoBehaviour
 		string text = string.Empty;
 		// The spaces after some commas are tolerated on load because int.Parse accepts surrounding
 		// whitespace.
-		text = string.Format("{0},{1},{2},{3}, {4}, {5}, {6}, {7}", new object[]
+		text = string.Format("{0},{1},{2},{3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}", new object[]
 		{
 			this.HighScore,
 			this.Coins,
@@ -72,13 +76,17 @@ public class VariableManager : MonoBehaviour
 			this.LastPlayed,
 			this.OfferwallRewardsAmount,
 			this.OfferwallRewardsDay,
-			this.VUNumberOfViews
+			this.VUNumberOfViews,
+			this.RecordDiamondForInfinity,
+			this.allDieCount,
+			this.allComboCount,
+			this.allTightCount
 		});
 		ObscuredPrefs.SetString("VariablesData", text);
 		ObscuredPrefs.Save();
 	}
 
-	public VariableManager.changeMusic Music;
+	public VariableManager._GameType GameType;
 
 	public byte AdvertisementAdditionalReward;
 
@@ -100,7 +108,7 @@ public class VariableManager : MonoBehaviour
 	public ObscuredInt HighestLevel = 0;
 
 	/// <summary>
-	/// -1 means no level has been played yet.
+	/// The selected character's id; -1 before any character is chosen.
 	/// </summary>
 	public ObscuredInt LastPlayed = -1;
 
@@ -117,7 +125,27 @@ public class VariableManager : MonoBehaviour
 
 	public ObscuredInt VUNumberOfViews = 0;
 
-	public enum changeMusic
+	public ObscuredInt diamond = 0;
+
+	public ObscuredInt countdiamond = 0;
+
+	public ObscuredInt DeathCount = 0;
+
+	public ObscuredInt RecordDiamondForInfinity = 0;
+
+	public bool hasBegunInGame;
+
+	public ObscuredInt CircleAnimation = 0;
+
+	public ObscuredInt allLevelDistSum = 0;
+
+	public ObscuredInt allDieCount = 0;
+
+	public ObscuredInt allComboCount = 0;
+
+	public ObscuredInt allTightCount = 0;
+
+	public enum _GameType
 	{
 		Simple,
 		OneTry,
