@@ -66,9 +66,9 @@ public static class Host
 		Engine.RunFrame(FrameTime);
 	}
 
-	/// <summary>The highest active ring at or below the ball.</summary>
+	/// <summary>The highest whole ring at or below the ball: a broken ring's gap is off until its parts come back.</summary>
 	public static Transform RingUnderBall() =>
-		Pieces(p => p.GetComponentInChildren<CircleTrigger>() != null)
+		Pieces(p => p.GetComponentInChildren<CircleTrigger>()?.Colliderr.enabled == true)
 			.Where(p => p.position.y <= Scenes.Ball.position.y + 0.01f)
 			.OrderByDescending(p => p.position.y).FirstOrDefault();
 
@@ -139,6 +139,7 @@ public static class Host
 
 	static string Trigger(GameObject target, Collider ball)
 	{
+		if (!target.GetComponent<Collider>().enabled) return "no contact: " + target.name + "'s collider is off";
 		target.SendMessage("OnTriggerEnter", ball);
 		ball.gameObject.SendMessage("OnTriggerEnter", target.GetComponent<Collider>());
 		return "trigger " + target.name;
@@ -146,6 +147,7 @@ public static class Host
 
 	static string Collide(GameObject target)
 	{
+		if (!target.GetComponent<Collider>().enabled) return "no contact: " + target.name + "'s collider is off";
 		target.SendMessage("OnCollisionEnter", new Collision(BallCollider));
 		Scenes.Ball.gameObject.SendMessage("OnCollisionEnter", new Collision(target.GetComponent<Collider>()));
 		return "collision " + target.name;

@@ -53,7 +53,7 @@ public static class Scenes
 
 	static void BuildMenu()
 	{
-		if (GlobalManager.instance == null) BuildGlobal();
+		BuildGlobal();
 
 		var canvas = Make("MenuCanvas");
 		Menu = canvas;
@@ -97,8 +97,8 @@ public static class Scenes
 	static ShareScreenshot Sharer(Transform parent)
 	{
 		var share = Add<ShareScreenshot>(Make("Share", parent));
-		share.ema = "Try to fall to the bottom of the tower!";
-		share.emb = "Can you beat my score in Tower Ball?";
+		share.ema = "Попробуй упасть до самого низа башни!";
+		share.emb = "Can you fall to the bottom of the tower?";
 		return share;
 	}
 
@@ -283,7 +283,7 @@ public static class Scenes
 		circle.FlipTween.to = new Vector3(1f, -1f, 1f);
 		circle.FlipTween.enabled = false;
 		var coins = Add<CoinGen>(Make("Coins", piece.transform));
-		coins.coinPos = new GameObject[2];
+		coins.coinPos = new GameObject[30];
 		for (int i = 0; i < coins.coinPos.Length; i++)
 		{
 			var coin = Make("Coin" + i, coins.transform, false);

@@ -25,4 +25,15 @@ public abstract class GameTest : IDisposable
 
 	/// <summary>Ends the program and starts it again: what was saved comes back from the file.</summary>
 	protected static void Restart() => Engine.Reset();
+
+	/// <summary>Starts the game on the menu, as the host does.</summary>
+	protected static void StartGame() => Host.Start();
+
+	/// <summary>Starts the game and picks a mode in the shop: the game scene is loaded and running.</summary>
+	protected static void Play(string mode = "Simple")
+	{
+		Host.Start();
+		Host.Click("ShopManager.SelectGameType", mode);
+		Host.Wait(2f);
+	}
 }
