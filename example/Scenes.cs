@@ -132,6 +132,7 @@ public static class Scenes
 		Label("NotEnoughText", m.panelAlpha.transform, "Not enough coins");
 		(m.fadeView, m.fadeCanvasGr) = FadePanel("ShopView", shop.transform);
 		m.fadeCanvasGr.alpha = 1f;
+		(m.fadeView.from, m.fadeView.to) = (1f, 0f);
 		m.fadeCanvasGr.interactable = m.fadeCanvasGr.blocksRaycasts = true;
 		m.rewPointsAnim = Make("ShareHint", shop.transform, false);
 		m.noAdsObj = Make("RateHint", shop.transform, false);

@@ -169,8 +169,8 @@ public class GameUI : MonoBehaviour
     IEnumerator FinishScreenEffect()
     {
         yield return new WaitForSeconds(1.5f);
-        // The share bonus of 5 coins is paid once per install; the flag is kept in ObscuredPrefs
-        // so it survives restarts. The 1.5 s wait lets the screenshot capture finish first.
+        // The share bonus of 5 coins is paid once per install; the flag and the coins are saved
+        // so they survive restarts. The 1.5 s wait lets the screenshot capture finish first.
         if (!ObscuredPrefs.HasKey("AdditionalShare") || ObscuredPrefs.GetInt("AdditionalShare") != 1)
         {
             GlobalManager.instance.varManager.Coins += 5;
@@ -178,6 +178,7 @@ public class GameUI : MonoBehaviour
             effects.SetActive(false);
             ObscuredPrefs.SetInt("AdditionalShare", 1);
             ObscuredPrefs.Save();
+            GlobalManager.instance.varManager.SaveData();
         }
     }
 

@@ -105,8 +105,7 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 		{
 			scrollV2.content.transform.localPosition = Vector3.Lerp(scrollV2.content.transform.localPosition, viewpos, Time.deltaTime * speed);
 			yield return null;
-			// The loop ends only when positions match exactly; distanceForStartMoving is passed
-			// but not compared.
+			// The loop ends once the content is within distanceForStartMoving of its target.
 			if (IsReached(viewpos.x, scrollV2.content.transform.localPosition.x, distanceForStartMoving)) break;
 		}
 	}
@@ -127,7 +126,7 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	// HELPERS
 	private bool IsReached(float a, float b, float c)
 	{
-		if (b == a) return true;
+		if (Mathf.Abs(b - a) <= c) return true;
 		return false;
 	}
 }

@@ -271,7 +271,11 @@ namespace UnityEngine
 		/// <summary>Destroys every object and forgets all state, as a fresh start of the program.</summary>
 		public static void Reset()
 		{
-			foreach (var g in objects.ToList()) g.destroyed = true;
+			foreach (var g in objects.ToList())
+			{
+				foreach (var c in g.components) c.destroyed = true;
+				g.destroyed = true;
+			}
 			objects.Clear();
 			coroutines.Clear();
 			toDestroy.Clear();
@@ -285,6 +289,7 @@ namespace UnityEngine
 			Application.Reset();
 			DG.Tweening.DOTween.Reset();
 			GooglePlayGames.PlayGamesPlatform.Reset();
+			I2.Loc.LocalizationManager.Reset();
 		}
 
 		/// <summary>Replaces every object not kept by DontDestroyOnLoad with the scene the builder makes.</summary>

@@ -97,18 +97,18 @@ namespace UnityEngine
 		{
 			get
 			{
-				// Rows of the rotation matrix that the z-x-y order reads its angles from.
-				double m12 = 2 * (y * z - w * x);
-				double sx = Math.Clamp(-m12, -1.0, 1.0);
-				double ax = Math.Asin(sx), ay, az;
-				if (Math.Abs(sx) < 0.9999)
+				// Entries of the rotation matrix that the z-x-y order reads its angles from.
+				double m12 = 2.0 * ((double)y * z - (double)w * x), m02 = 2.0 * ((double)x * z + (double)w * y), m22 = 1 - 2.0 * ((double)x * x + (double)y * y);
+				double cosX = Math.Sqrt(m02 * m02 + m22 * m22);
+				double ax = Math.Atan2(-m12, cosX), ay, az;
+				if (cosX > 1e-4)
 				{
-					ay = Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-					az = Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
+					ay = Math.Atan2(m02, m22);
+					az = Math.Atan2(2.0 * ((double)x * y + (double)w * z), 1 - 2.0 * ((double)x * x + (double)z * z));
 				}
 				else
 				{
-					ay = Math.Atan2(-2 * (x * z - w * y), 1 - 2 * (y * y + z * z));
+					ay = Math.Atan2(-2.0 * ((double)x * z - (double)w * y), 1 - 2.0 * ((double)y * y + (double)z * z));
 					az = 0;
 				}
 				return new Vector3(Wrap(ax), Wrap(ay), Wrap(az));
@@ -119,7 +119,7 @@ namespace UnityEngine
 		{
 			double d = radians * Mathf.Rad2Deg % 360.0;
 			if (d < 0) d += 360.0;
-			if (d > 359.9995) d = 0;
+			if (d > 359.9995 || d == 0) d = 0;
 			return (float)d;
 		}
 	}

@@ -7,6 +7,8 @@ namespace I2.Loc
 	public static class LocalizationManager
 	{
 		public static string CurrentLanguage = "English";
+
+		internal static void Reset() => CurrentLanguage = "English";
 	}
 
 	// No translation tables ship with the game, so a term's text is the term itself.

@@ -26,6 +26,17 @@ public abstract class GameTest : IDisposable
 	/// <summary>Ends the program and starts it again: what was saved comes back from the file.</summary>
 	protected static void Restart() => Engine.Reset();
 
+	/// <summary>What the program printed while it did this.</summary>
+	protected static string Output(Action act)
+	{
+		var before = Console.Out;
+		var text = new StringWriter();
+		Console.SetOut(text);
+		try { act(); }
+		finally { Console.SetOut(before); }
+		return text.ToString();
+	}
+
 	/// <summary>Starts the game on the menu, as the host does.</summary>
 	protected static void StartGame() => Host.Start();
 
