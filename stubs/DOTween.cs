@@ -10,7 +10,7 @@ namespace DG.Tweening.Core
 	public delegate void DOSetter<in T>(T pNewValue);
 
 	// What a DOTweenAnimation placed in a scene animates on its own transform.
-	public enum DOTweenAnimationType { Move, LocalMove, Rotate, Scale }
+	public enum DOTweenAnimationType { Rotate, Scale }
 }
 
 namespace DG.Tweening
@@ -313,17 +313,9 @@ namespace DG.Tweening
 		Tween Create()
 		{
 			Transform t = transform;
-			switch (animationType)
-			{
-				case DOTweenAnimationType.LocalMove:
-					return DOTween.To(() => t.localPosition, v => t.localPosition = v, endValueV3, duration, t);
-				case DOTweenAnimationType.Rotate:
-					return t.DORotate(endValueV3, duration);
-				case DOTweenAnimationType.Scale:
-					return DOTween.To(() => t.localScale, v => t.localScale = v, endValueV3, duration, t);
-				default:
-					return t.DOMove(endValueV3, duration, false);
-			}
+			if (animationType == DOTweenAnimationType.Rotate)
+				return t.DORotate(endValueV3, duration);
+			return DOTween.To(() => t.localScale, v => t.localScale = v, endValueV3, duration, t);
 		}
 	}
 }

@@ -94,7 +94,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 		public T GetComponentInChildren<T>() => Engine.Hierarchy(this).Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Engine.Hierarchy(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
 
@@ -116,7 +115,6 @@ namespace UnityEngine
 		public override string name { get => owner.name; set => owner.name = value; }
 
 		public T GetComponent<T>() => owner.GetComponent<T>();
-		public Component GetComponent(Type type) => owner.GetComponent(type);
 		public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => owner.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName, object value = null) => owner.SendMessage(methodName, value);
@@ -619,7 +617,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float time => (float)scaledTime;
 		public static float unscaledTime => (float)realTime;
 		internal static double timeAsDouble => scaledTime;
 

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum SystemLanguage { English, Russian, Unknown }
+	public enum SystemLanguage { English }
 
 	public static class Application
 	{
