@@ -95,8 +95,7 @@ public static class Host
 		var ring = RingUnderBall();
 		if (ring == null) return "no ring under the ball";
 		GameObject Part(Func<Transform, bool> match) =>
-			Enumerable.Range(0, ring.childCount).Select(ring.GetChild).Concat(ring.GetComponentsInChildren<Transform>())
-				.FirstOrDefault(t => t.gameObject.activeInHierarchy && match(t))?.gameObject;
+			ring.GetComponentsInChildren<Transform>().FirstOrDefault(match)?.gameObject;
 		GameObject target;
 		switch (kind)
 		{

@@ -252,7 +252,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static List<Component> loadingAdded;
 		static int pendingScene = -1;
-		static bool inEndOfFrame;
 
 		/// <summary>Raised once a frame, after every Update, with the scaled and the unscaled time step.</summary>
 		internal static event Action<float, float> TweenUpdate;
@@ -326,9 +325,7 @@ namespace UnityEngine
 				if (mb.isActiveAndEnabled && !mb.destroyed) Call(mb, "Update");
 			StepCoroutines(false);
 			TweenUpdate?.Invoke(Time.deltaTime, Time.unscaledDeltaTime);
-			inEndOfFrame = true;
 			StepCoroutines(true);
-			inEndOfFrame = false;
 			FlushDestroy();
 			Input.EndFrame();
 			if (pendingScene >= 0) LoadScene(pendingScene);
@@ -471,7 +468,6 @@ namespace UnityEngine
 				if (current is IEnumerator nested) { co.stack.Push(nested); continue; }
 				co.waiting = current;
 				if (current is WaitForSeconds w) co.resumeAt = Time.timeAsDouble + w.seconds;
-				if (current is WaitForEndOfFrame && inEndOfFrame) co.steppedFrame = Frame;
 				return;
 			}
 			co.done = true;

@@ -51,7 +51,11 @@ public class ComponentTests : GameTest
 	public void TheMenuFadesInOverASecond()
 	{
 		StartGame();
-		var group = Scenes.Menu.GetComponent<CanvasGroup>();
+		FadesInOverASecond(Scenes.Menu.GetComponent<CanvasGroup>());
+	}
+
+	static void FadesInOverASecond(CanvasGroup group)
+	{
 		Host.Wait(0.5f);
 		Assert.Equal(0.5f, group.alpha, 1);
 		Host.Wait(0.6f);
@@ -66,10 +70,7 @@ public class ComponentTests : GameTest
 		var group = Scenes.EndScreen.GetComponent<CanvasGroup>();
 		Assert.True(Scenes.EndScreen.activeSelf);
 		Assert.True(group.interactable && group.blocksRaycasts);
-		Host.Wait(0.5f);
-		Assert.Equal(0.5f, group.alpha, 1);
-		Host.Wait(0.6f);
-		Assert.Equal(1f, group.alpha);
+		FadesInOverASecond(group);
 	}
 
 	[Fact]
