@@ -177,6 +177,7 @@ public class ShopManager : MonoBehaviour
             {
                 rewPointsAnim.SetActive(false);
                 GlobalManager.instance.varManager.Coins += 5;
+                GlobalManager.instance.varManager.SaveData();
 
                 GlobalManager.instance.varManager.SaveAdditionalRevards(1, GlobalManager.instance.varManager.InterstitialAdditionalReward);
                 // currCharCell is set only by ShowCharacterName or elsewhere, so this line needs a
@@ -190,6 +191,7 @@ public class ShopManager : MonoBehaviour
             {
                 noAdsObj.SetActive(false);
                 GlobalManager.instance.varManager.Coins += 5;
+                GlobalManager.instance.varManager.SaveData();
 
                 GlobalManager.instance.varManager.SaveAdditionalRevards(GlobalManager.instance.varManager.AdvertisementAdditionalReward, 1);
                 costText.text = currCharCell.cost + "/" + GlobalManager.instance.varManager.Coins;
@@ -237,6 +239,7 @@ public class ShopManager : MonoBehaviour
         FirebaseAnalytics.LogEvent("Ads", "SHOW_REWARDED_ADS", "GET_MONEY");
         // Each finished video pays 7 coins with no limit.
         GlobalManager.instance.varManager.Coins += 7;
+        GlobalManager.instance.varManager.SaveData();
         costText.text = currCharCell.cost + "/" + GlobalManager.instance.varManager.Coins;
     }
 

@@ -262,6 +262,10 @@ public class ShopTests : GameTest
 		Assert.False(Shop.panelCanvG.interactable);
 		Assert.True(Shop.fadeCanvasGr.interactable);
 		Assert.Equal(1f, Shop.fadeCanvasGr.alpha);
+
+		Restart();
+		StartGame();
+		Assert.Equal(17, (int)Vars.Coins);
 	}
 
 	[Theory]
@@ -283,11 +287,11 @@ public class ShopTests : GameTest
 		StartGame();
 		Host.Wait(1f);
 		Assert.False(hintShown());
-		int coins = Vars.Coins;
+		Assert.Equal(15, (int)Vars.Coins);
 		output = Output(() => { Host.Click(button); Host.Wait(2f); });
 
 		Assert.Contains(done, output);
-		Assert.Equal(coins, (int)Vars.Coins);
+		Assert.Equal(15, (int)Vars.Coins);
 	}
 
 	[Fact]
