@@ -174,7 +174,7 @@ public static class Host
 				"ball y {0:0.00} velocity {1:0.00}{2}  tower angle {3:0.0}  rings {4}  ring under ball {5}  combo {6}  camera fov {7:0.0} y {8:0.00}",
 				Scenes.Ball.position.y, player.rb.velocity.y, player.PlayerDead ? " (dead)" : "", Scenes.Tower.localEulerAngles.y,
 				Pieces(p => p.GetComponentInChildren<CircleTrigger>() != null).Count(),
-				ring == null ? "none" : ring.name + " at " + ring.position.y.ToString("0.00", CultureInfo.InvariantCulture),
+				ring == null ? "none" : ring.name + " at " + ring.position.y.ToString("0.00", CultureInfo.InvariantCulture) + " turned " + ring.localEulerAngles.y.ToString("0", CultureInfo.InvariantCulture),
 				LevelGeneration.instance.comboCount, Camera.main.fieldOfView, Camera.main.transform.position.y));
 		}
 		return s.ToString().TrimEnd();

@@ -210,7 +210,7 @@ public static class Scenes
 		generation.levels = Enumerable.Range(0, LevelCount).Select(MakeLevel).ToList();
 		generation.LevelBuild = tower.transform;
 		generation.LastBite = last.transform;
-		generation.rndAngle = Enumerable.Range(0, 360).ToArray();
+		generation.rndAngle = Enumerable.Range(0, 24).Select(a => a * 15).ToArray();
 
 		var camera = BuildCamera();
 		var player = BuildBall(prefabs, camera);

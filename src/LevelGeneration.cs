@@ -160,7 +160,7 @@ public class LevelGeneration : MonoBehaviour
             {
                 if (levels[currentCommunity].useRandomAngles)
                 {
-                    newBite.transform.localEulerAngles = new Vector3(0 , UnityEngine.Random.Range(rndAngle[0] , rndAngle.Length) , 0 );
+                    newBite.transform.localEulerAngles = new Vector3(0 , rndAngle[UnityEngine.Random.Range(0 , rndAngle.Length)] , 0 );
                 }
                 else
                 {
@@ -195,7 +195,7 @@ public class LevelGeneration : MonoBehaviour
             
             if (levels[currentCommunity].useRandomAngles)
             {
-                newBite.transform.localEulerAngles = new Vector3(0 , UnityEngine.Random.Range(rndAngle[0] , rndAngle.Length) , 0 );
+                newBite.transform.localEulerAngles = new Vector3(0 , rndAngle[UnityEngine.Random.Range(0 , rndAngle.Length)] , 0 );
             }
             else
             {

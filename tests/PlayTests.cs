@@ -52,6 +52,8 @@ public class PlayTests : GameTest
 		Assert.All(Enumerable.Range(1, 9), i => Assert.True(pieces[i].position.y < pieces[i - 1].position.y && cores[i].position.y < cores[i - 1].position.y));
 		if (code[0].Length == 2)
 			Assert.All(Enumerable.Range(1, 9), i => Assert.Equal(float.Parse(code[i][1]), pieces[i].localEulerAngles.y, 2));
+		else
+			Assert.All(pieces.Skip(1), p => Assert.Contains((int)System.Math.Round(p.localEulerAngles.y), LevelGeneration.instance.rndAngle));
 		var pooled = ObjectPooler.SharedInstance.pooledObjectsList.Select(p => p[0].name);
 		Assert.Equal(new[] { "0" }.Concat(code.Select(k => k[0]).Distinct().OrderBy(int.Parse)).Append("18"), pooled);
 	}
@@ -65,6 +67,7 @@ public class PlayTests : GameTest
 		var added = Scenes.Tower.GetChild(Scenes.Tower.childCount - 1);
 		Assert.Equal(Scenes.MakeLevel(3).levelCode.Split(',')[10], added.name);
 		Assert.Equal(lowest - 1f, added.position.y, 0.01f);
+		Assert.Contains((int)System.Math.Round(added.localEulerAngles.y), LevelGeneration.instance.rndAngle);
 
 		Fall(1);
 		var last = Object.FindObjectOfType<EndLevel>().transform;
