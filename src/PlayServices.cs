@@ -119,6 +119,7 @@ public class PlayServices : MonoBehaviour
     {
         if (!success)
             return;
+        Social.ShowAchievementsUI();
     }
     /// <summary>
     /// Like the die counters, allComboCount is read before its increment, so each threshold is compared with
@@ -242,8 +243,8 @@ public class PlayServices : MonoBehaviour
     private static void OnReported31(bool success) { }
     private static void OnReported32(bool success) { }
     /// <summary>
-    /// Authenticate is asynchronous, and ShowAchievementsUI runs right after the request without
-    /// waiting for its result.
+    /// Authenticate is asynchronous, so without an account the UI is opened by the sign-in
+    /// callback once it succeeds.
     /// </summary>
     public static void ShowAchievements1()
     {
@@ -253,7 +254,8 @@ public class PlayServices : MonoBehaviour
             // first handler assigned stays in use.
             Social.localUser.Authenticate(achievementsAuthenticateCallback ?? (achievementsAuthenticateCallback = OnAchievementsLogin));
         }
-        Social.ShowAchievementsUI();
+        else
+            Social.ShowAchievementsUI();
     }
     private static void OnReported33(bool success) { }
     public static void PostInfinityScore2(ObscuredInt score)
@@ -442,7 +444,8 @@ public class PlayServices : MonoBehaviour
         {
             Social.localUser.Authenticate(achievementsAuthenticateCallback ?? (achievementsAuthenticateCallback = OnAchievementsLogin3));
         }
-        Social.ShowAchievementsUI();
+        else
+            Social.ShowAchievementsUI();
     }
     public static void PostInfinityScore(ObscuredInt score)
     {
@@ -569,6 +572,7 @@ public class PlayServices : MonoBehaviour
     {
         if (!success)
             return;
+        Social.ShowAchievementsUI();
     }
     private static void OnReported60(bool success) { }
     private static void OnReported61(bool success) { }
@@ -664,7 +668,8 @@ public class PlayServices : MonoBehaviour
         {
             Social.localUser.Authenticate(achievementsAuthenticateCallback ?? (achievementsAuthenticateCallback = OnAchievementsLogin2));
         }
-        Social.ShowAchievementsUI();
+        else
+            Social.ShowAchievementsUI();
     }
     public void CheckComboCount5()
     {
@@ -688,6 +693,7 @@ public class PlayServices : MonoBehaviour
     {
         if (!success)
             return;
+        Social.ShowAchievementsUI();
     }
     public static void ShowAchievements()
     {
@@ -695,7 +701,8 @@ public class PlayServices : MonoBehaviour
         {
             Social.localUser.Authenticate(achievementsAuthenticateCallback ?? (achievementsAuthenticateCallback = OnAchievementsLogin));
         }
-        Social.ShowAchievementsUI();
+        else
+            Social.ShowAchievementsUI();
     }
     private static void OnReported69(bool success) { }
     public void CheckComboCount6()

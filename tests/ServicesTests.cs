@@ -54,11 +54,12 @@ public class ServicesTests : GameTest
 	class Platform : ISocialPlatform, ILocalUser
 	{
 		public readonly List<string> Calls = new List<string>();
+		public Action<bool> SignIn;
 		public bool authenticated { get; set; }
 		public string userName => "player";
 		public ILocalUser localUser => this;
-		public void Authenticate(Action<bool> callback) { Calls.Add("sign in"); callback(true); }
-		public void ShowAchievementsUI() => Calls.Add("achievements");
+		public void Authenticate(Action<bool> callback) { Calls.Add("sign in"); SignIn = callback; }
+		public void ShowAchievementsUI() => Calls.Add(authenticated ? "achievements" : "nothing before sign-in");
 		public void ShowLeaderboardUI() => Calls.Add("leaderboard");
 		public void ReportProgress(string id, double progress, Action<bool> callback) { }
 		public void ReportScore(long score, string board, Action<bool> callback) { }
@@ -67,12 +68,14 @@ public class ServicesTests : GameTest
 	[Theory]
 	[InlineData(false, new[] { "sign in", "achievements" })]
 	[InlineData(true, new[] { "achievements" })]
-	public void ShowAchievementsSignsInFirstWhenNeeded(bool signedIn, string[] calls)
+	public void ShowAchievementsSignsInFirstWhenNeededAndOpensOnceSignedIn(bool signedIn, string[] calls)
 	{
 		StartGame();
 		var platform = new Platform { authenticated = signedIn };
 		Social.Active = platform;
 		Host.Click("ShopManager.ShowAchievements");
+		platform.authenticated = true;
+		platform.SignIn?.Invoke(true);
 		Social.Active = null;
 		Assert.Equal(calls, platform.Calls);
 	}

@@ -307,7 +307,6 @@ public class ShopTests : GameTest
 	}
 
 	[Theory]
-	[InlineData("ShopManager.ShowAchievements", null, "[play games] achievements: 2")]
 	[InlineData("ShopManager.ShowLeaderboard", null, "[play games] leaderboards: 0")]
 	[InlineData("ShopManager.SocialLinks", "https://example.org/group", "[engine] OpenURL https://example.org/group")]
 	[InlineData("ShopManager.Exit", null, "[engine] Quit")]
