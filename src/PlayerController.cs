@@ -110,12 +110,11 @@ public class PlayerController : MonoBehaviour
             else if (!goingUp)
             {
                 LevelGeneration.instance.comboCount = 0;
-                // A pending retry plays the dance only outside OneTry mode; in OneTry the flag
-                // stays set and keeps suppressing further ring breaks.
+                // A pending retry plays the dance only outside OneTry mode; either way this
+                // landing clears it, so later combos break rings again.
                 if (retry && GlobalManager.instance.varManager.GameType != VariableManager._GameType.OneTry)
                 {
                     PlayDab();
-                    retry = false;
                 }
                 else if (!audioManager.playerSource.isPlaying)
                 {
@@ -126,6 +125,7 @@ public class PlayerController : MonoBehaviour
                         GameUI.instance.AdAnimator.SetBool("Ccombo", false);
                     }
                 }
+                retry = false;
             }
             if (GlobalManager.instance.varManager.GameType == VariableManager._GameType.OneTry && GlobalManager.instance.varManager.CircleAnimation != 0)
             {

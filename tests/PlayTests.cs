@@ -310,6 +310,23 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void InOneTryTheLandingAfterFourRingsJumpsAndLaterRunsSmashAgain()
+	{
+		PlayLevel(0, "OneTry");
+		Fall(4);
+		Host.Contact("land");
+		Host.Wait(0.6f);
+		Host.Contact("land");
+		Assert.False(Player.rb.isKinematic);
+
+		Host.Wait(0.6f);
+		Fall(3);
+		var circle = Ring.GetComponentInChildren<CircleTrigger>();
+		Host.Contact("land");
+		Assert.False(circle.Colliderr.enabled);
+	}
+
+	[Fact]
 	public void ARedPartDuringASmashingRunDoesNotKill()
 	{
 		Play();
