@@ -6,6 +6,8 @@ public class CameraShakeScript : MonoBehaviour
 {
 	private float duration;
 	private float magnitude;
+	private int shakesRunning;
+	private Vector3 restPosition;
 
 	public static CameraShakeScript Instance;
 	public void ShakeCameraPreset1() {
@@ -38,9 +40,10 @@ public class CameraShakeScript : MonoBehaviour
 
 	private IEnumerator ShakeCameraWithReduction() {
 		float timer = 0f;
-		// The start position is kept so it can be restored at the end. Shakes overlapping each
-		// other each restore their own captured point.
-		Vector3 cameraPosition = Camera.main.transform.position;
+		// The start position is kept so it can be restored at the end. A shake that starts while
+		// another runs keeps the first one's point, not the shaken position.
+		if (shakesRunning++ == 0) restPosition = Camera.main.transform.position;
+		Vector3 cameraPosition = restPosition;
 
 		// duration and magnitude are fields read every frame, so a later Shake call also changes
 		// any shake already running.
@@ -69,6 +72,7 @@ public class CameraShakeScript : MonoBehaviour
 		}
 
 		Camera.main.transform.position = cameraPosition;
+		shakesRunning--;
 	}
 
 	public void ShakeCameraPreset3() {

@@ -63,7 +63,7 @@ public class ObjectPooler : MonoBehaviour
             }
         }
 
-        if (itemsToPool[index].shouldExpand)
+        if (itemsToPool.Find(item => item.objectToPool.name == pooledObjectsList[index][0].name).shouldExpand)
         {
             // Clones an existing pool member, not the prefab, and renames it so the name lookup
             // keeps finding this pool.

@@ -295,9 +295,9 @@ public class ShareScreenshot : MonoBehaviour
 		// WriteAllBytes overwrites any file of the same name; an IO failure here throws inside the
 		// coroutine, which ends it before Share is reached, so no dialog opens.
 		File.WriteAllBytes (path, ert.EncodeToPNG ());
+		Destroy (ert);
 		// The subject is a fixed literal and not localized; only the body text follows the
-		// language chosen by the caller. The texture is not destroyed after encoding, so each
-		// share leaves one screen-sized texture allocated.
+		// language chosen by the caller.
 		new NativeShare ().AddFile (path).SetSubject ("Subject goes here").SetText (shareText).Share ();
 	}
 
