@@ -134,10 +134,10 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void TheJavaWrapperCallsReachTheStandInWithoutAVm()
 	{
-		var result = new aw(new IntPtr(7));
+		var result = new LoadPlayerStatsResultObject(new IntPtr(7));
 		Assert.Equal(new IntPtr(7), result.RawObject);
 		Assert.Equal(IntPtr.Zero, result.getStatus().RawObject);
-		Assert.Equal(IntPtr.Zero, ((ͼ̊ͼ͔̠)result.__n2130ab9c8c4d3f5bbcf5df6d()).RawObject);
+		Assert.Equal(IntPtr.Zero, ((PlayerStatsObject)result.getPlayerStats()).RawObject);
 	}
 
 	[Fact]
