@@ -60,7 +60,7 @@ public static class Scenes
 		Add<iPadResolutionFix>(canvas).MainCanvasSc = Add<CanvasScaler>(canvas);
 		var group = Add<CanvasGroup>(canvas);
 		group.alpha = 0f;
-		Add<DoTweenCanvasAlpha>(canvas).ctk = group;
+		Add<DoTweenCanvasAlpha>(canvas).canvasGroup = group;
 		var title = Make("Title", canvas.transform);
 		Label("TitleText", title.transform, "TOWER BALL");
 		var basics = Add<Basics>(title);
@@ -97,8 +97,8 @@ public static class Scenes
 	static ShareScreenshot Sharer(Transform parent)
 	{
 		var share = Add<ShareScreenshot>(Make("Share", parent));
-		share.ema = "Попробуй упасть до самого низа башни!";
-		share.emb = "Can you fall to the bottom of the tower?";
+		share.defaultText = "Попробуй упасть до самого низа башни!";
+		share.englishText = "Can you fall to the bottom of the tower?";
 		return share;
 	}
 
@@ -242,21 +242,21 @@ public static class Scenes
 		var piece = Make(kind.ToString(), prefabs);
 		var gap = Make("Gap", piece.transform);
 		var circle = Add<CircleTrigger>(gap);
-		circle.Mapthor = piece;
+		circle.Ring = piece;
 		circle.Colliderr = Add<Collider>(gap);
-		circle.Whereonearth = new List<UITweener>();
+		circle.BreakTweens = new List<UITweener>();
 		var parts = new List<GameObject>();
 		for (int i = 0; i < 3; i++)
 		{
 			var part = Make("Platform" + i, piece.transform);
 			part.tag = "BitCollider";
 			Add<Collider>(part);
-			Add<LinkToCircleTrigger>(part).cnl = circle;
+			Add<LinkToCircleTrigger>(part).circle = circle;
 			var fly = Add<TweenPositionOffset>(Make("Shard" + i, piece.transform));
 			fly.ToOffset = new Vector3(i - 1f, 0.5f, 1f);
 			fly.duration = 0.4f;
 			fly.enabled = false;
-			circle.Whereonearth.Add(fly);
+			circle.BreakTweens.Add(fly);
 			parts.Add(part);
 		}
 		if (kind % 2 == 0)
@@ -277,7 +277,7 @@ public static class Scenes
 			Add<Collider>(piston);
 			Add<PistonTrigger>(piston);
 		}
-		circle.DeSertThis = parts.ToArray();
+		circle.HideOnBreak = parts.ToArray();
 		var flip = Make("Flip", piece.transform);
 		circle.FlipTween = Add<TweenScale>(flip);
 		circle.FlipTween.from = Vector3.one;

@@ -1,12 +1,13 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Serialization;
 
 public class CircleTrigger : MonoBehaviour
 {
-    public GameObject Mapthor;
-    public List<UITweener> Whereonearth;
-    public GameObject[] DeSertThis;
+    [FormerlySerializedAs("Mapthor")] public GameObject Ring;
+    [FormerlySerializedAs("Whereonearth")] public List<UITweener> BreakTweens;
+    [FormerlySerializedAs("DeSertThis")] public GameObject[] HideOnBreak;
     public Collider Colliderr;
     public TweenScale FlipTween;
     public CoinGen CoinGenerator;
@@ -26,14 +27,14 @@ public class CircleTrigger : MonoBehaviour
     {
         GlobalManager.instance.varManager.allLevelDistSum++;
         CameraController.instance.isPlaying = true;
-        foreach (GameObject go in DeSertThis)
+        foreach (GameObject go in HideOnBreak)
         {
             go.SetActive(false);
         }
         // Disabling the collider stops a second OnTriggerEnter from breaking the ring twice before
         // SetGround re-enables it.
         Colliderr.enabled = false;
-        foreach (var un in Whereonearth)
+        foreach (var un in BreakTweens)
         {
             un.PlayForward();
         }
@@ -85,11 +86,11 @@ public class CircleTrigger : MonoBehaviour
     {
         yield return new WaitForSeconds(0.5f);
         PlayerController.instance.goingUp = false;
-        foreach (GameObject go in DeSertThis)
+        foreach (GameObject go in HideOnBreak)
         {
             go.SetActive(true);
         }
-        foreach (var un in Whereonearth)
+        foreach (var un in BreakTweens)
         {
             // Rewinding and disabling the tweens lets PlayForward start them from the beginning on
             // the next break.
@@ -97,8 +98,8 @@ public class CircleTrigger : MonoBehaviour
             un.enabled = false;
         }
         Colliderr.enabled = true;
-        Mapthor.transform.localPosition = Vector3.zero;
-        Mapthor.SetActive(false);
+        Ring.transform.localPosition = Vector3.zero;
+        Ring.SetActive(false);
         // FlipTween is null-checked here but not in the OneTry branch of BreakCirkle, which
         // dereferences it directly.
         if (FlipTween != null)

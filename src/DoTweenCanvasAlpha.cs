@@ -1,14 +1,15 @@
 using UnityEngine;
 using DG.Tweening;
+using UnityEngine.Serialization;
 
 public class DoTweenCanvasAlpha : MonoBehaviour
 {
-    public CanvasGroup ctk;
+    [FormerlySerializedAs("ctk")] public CanvasGroup canvasGroup;
     /// <summary>
     /// Fades from the group's current alpha, so start it at zero.
     /// </summary>
     void Start() {
-        (ctk).DOFade(1f, 1f);
-        ShortcutExtensions.DOPlay(ctk);
+        (canvasGroup).DOFade(1f, 1f);
+        ShortcutExtensions.DOPlay(canvasGroup);
     }
 }

@@ -1,9 +1,10 @@
 using UnityEngine;
+using UnityEngine.Serialization;
 
 public class LinkToCircleTrigger : MonoBehaviour
 {
     /// <summary>
     /// Holds a CircleTrigger reference for other code to reach through this component.
     /// </summary>
-    public CircleTrigger cnl;
+    [FormerlySerializedAs("cnl")] public CircleTrigger circle;
 }

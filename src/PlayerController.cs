@@ -129,7 +129,7 @@ public class PlayerController : MonoBehaviour
             }
             if (GlobalManager.instance.varManager.GameType == VariableManager._GameType.OneTry && GlobalManager.instance.varManager.CircleAnimation != 0)
             {
-                collision.transform.GetComponent<LinkToCircleTrigger>().cnl.FlipTween.PlayForward();
+                collision.transform.GetComponent<LinkToCircleTrigger>().circle.FlipTween.PlayForward();
             }
         }
         // Any contact whose tag is not BitTrigger resets the combo, and that includes the
@@ -145,7 +145,7 @@ public class PlayerController : MonoBehaviour
         {
             Debug.Break();
         }
-        collision.transform.GetComponent<LinkToCircleTrigger>().cnl.BreakCirkle(false);
+        collision.transform.GetComponent<LinkToCircleTrigger>().circle.BreakCirkle(false);
         // A combo of four or more marks retry, so the next landing takes the dance branch.
         if (LevelGeneration.instance.comboCount >= 4)
         {

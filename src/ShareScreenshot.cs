@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Serialization;
 using System;
 using System.IO;
 using System.Collections;
@@ -15,13 +16,13 @@ public class ShareScreenshot : MonoBehaviour
 	/// Text used whenever the current language does not match the literal of the method that was
 	/// called.
 	/// </summary>
-	[Multiline]
-	public string ema;
+	[Multiline, FormerlySerializedAs("ema")]
+	public string defaultText;
 	/// <summary>
 	/// Text used only when the current language equals the literal of the method that was called.
 	/// </summary>
-	[Multiline]
-	public string emb;
+	[Multiline, FormerlySerializedAs("emb")]
+	public string englishText;
 
 	/// <summary>
 	/// Written by the entry methods, read by the coroutine; it holds the last value set before the
@@ -33,12 +34,12 @@ public class ShareScreenshot : MonoBehaviour
 	{
 
 		// The match is an exact ordinal string comparison against the language name; no other
-		// language maps to emb here.
+		// language maps to englishText here.
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "icon")
-			shareText = emb;
+			shareText = englishText;
 		
 		else
-			shareText = ema;
+			shareText = defaultText;
 		
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -48,10 +49,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "BitCollider") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -60,10 +61,10 @@ public class ShareScreenshot : MonoBehaviour
 	{
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Interstitial clicked")
-			shareText = emb;
+			shareText = englishText;
 		
 		else
-			shareText = ema;
+			shareText = defaultText;
 		
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -73,10 +74,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Show") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -86,11 +87,11 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "com/google/android/gms/common/ConnectionResult") {
 
-			shareText = emb;
+			shareText = englishText;
 
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 
 		}
 
@@ -102,10 +103,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "FPSMin") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -114,9 +115,9 @@ public class ShareScreenshot : MonoBehaviour
 	{
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Interstitial failed to load")
-			shareText = emb;
+			shareText = englishText;
 		else
-			shareText = ema;
+			shareText = defaultText;
 		
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -125,9 +126,9 @@ public class ShareScreenshot : MonoBehaviour
 	{
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "com/google/android/gms/common/ConnectionResult")
-			shareText = emb;
+			shareText = englishText;
 		else
-			shareText = ema;
+			shareText = defaultText;
 		
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -137,10 +138,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Interstitial loaded") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -150,10 +151,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "hashCode") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -163,11 +164,11 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == " MB") {
 
-			shareText = emb;
+			shareText = englishText;
 
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 
 		StartCoroutine (TakeScreenshotAndShare ());
@@ -178,10 +179,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "SOCIAL_LINKS") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -191,10 +192,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "CACHE INTERSTITIAL") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -204,10 +205,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "isCanceled") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -217,10 +218,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Death") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -230,10 +231,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "dump") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -243,10 +244,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "hashCode") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -256,10 +257,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "()F") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -306,11 +307,11 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "0.00") {
 
-			shareText = emb;
+			shareText = englishText;
 
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 
 		StartCoroutine (TakeScreenshotAndShare ());
@@ -321,10 +322,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "()Z") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -334,10 +335,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "X6") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -347,10 +348,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "()I") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -360,10 +361,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "API") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -373,10 +374,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == ":") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -386,11 +387,11 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Ads") {
 
-			shareText = emb;
+			shareText = englishText;
 
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 
 		StartCoroutine (TakeScreenshotAndShare ());
@@ -401,10 +402,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Username") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -414,10 +415,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "RATE_US") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -427,10 +428,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "com/google/android/gms/games/Games") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -440,10 +441,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "CONTENTS_FILE_DESCRIPTOR") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -453,10 +454,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "()Z") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -466,10 +467,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "SHARE_GAME_MENU") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -479,10 +480,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Combo") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -492,10 +493,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "(Lcom/google/android/gms/common/api/GoogleApiClient;)Lcom/google/android/gms/common/api/PendingResult;") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -505,10 +506,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Rewarded Video loaded") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -518,10 +519,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "HIDE BANNER") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -531,27 +532,28 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "com/google/android/gms/common/ConnectionResult") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
 
 	/// <summary>
-	/// Picks emb when the interface language is named "English", ema for any other language. The
-	/// comparison is exact and case-sensitive, so a differently spelled language name falls to ema.
+	/// Picks englishText when the interface language is named "English", defaultText for any other
+	/// language. The comparison is exact and case-sensitive, so a differently spelled language name
+	/// falls to defaultText.
 	/// </summary>
 	public void Screenshot ()
 	{
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "English") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -561,10 +563,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "isConnectionFailedListenerRegistered") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -574,10 +576,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "getResolution") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -587,10 +589,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "{0} :: This tween's target and TO target are not of the same type. Please reassign the values") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -600,10 +602,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Lcom/google/android/gms/games/Notifications;") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -613,10 +615,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Lcom/google/android/gms/games/GamesMetadata;") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -626,10 +628,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "Subject goes here") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -639,10 +641,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "getConnectionResult") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -652,10 +654,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "()F") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -665,10 +667,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "cancel") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -678,10 +680,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "getSpendPercentile") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}
@@ -691,10 +693,10 @@ public class ShareScreenshot : MonoBehaviour
 
 		if (I2.Loc.LocalizationManager.CurrentLanguage == "FPSMin") {
 
-			shareText = emb;
+			shareText = englishText;
 		} else {
 
-			shareText = ema;
+			shareText = defaultText;
 		}
 		StartCoroutine (TakeScreenshotAndShare ());
 	}

@@ -263,3 +263,8 @@ namespace UnityEngine
 		public bool blocksRaycasts = true;
 	}
 }
+
+namespace UnityEngine.Serialization
+{
+	[AttributeUsage(AttributeTargets.Field)] public class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
+}

@@ -345,7 +345,7 @@ public class EndTests : GameTest
 
 		var shot = Directory.GetFiles(Application.temporaryCachePath, "*.png").Single();
 		Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, File.ReadAllBytes(shot).Take(4));
-		Assert.Contains("text: " + UI.screenshot.emb + " | file: " + shot, log);
+		Assert.Contains("text: " + UI.screenshot.englishText + " | file: " + shot, log);
 		Assert.Equal(10, (int)Vars.Coins);
 		Host.Wait(1.5f);
 		Assert.Equal(15, (int)Vars.Coins);
@@ -387,6 +387,6 @@ public class EndTests : GameTest
 			Host.Click("GameUI.ShareScreenshot");
 			Host.Frames(1);
 		});
-		Assert.Contains("text: " + UI.screenshot.ema + " |", log);
+		Assert.Contains("text: " + UI.screenshot.defaultText + " |", log);
 	}
 }

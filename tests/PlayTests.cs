@@ -212,14 +212,14 @@ public class PlayTests : GameTest
 		Assert.True(label.GetComponent<TweenPosition>().enabled);
 		Assert.Equal(1f, LevelSound.pitch);
 		Assert.Equal(11, (int)LevelGeneration.instance.CurrentLevelNumber);
-		Assert.All(circle.DeSertThis, p => Assert.False(p.activeSelf));
+		Assert.All(circle.HideOnBreak, p => Assert.False(p.activeSelf));
 		Assert.False(circle.Colliderr.enabled);
 
 		Host.Wait(0.6f);
 		Assert.False(ring.gameObject.activeSelf);
 		Assert.Equal(Vector3.zero, ring.localPosition);
-		Assert.All(circle.DeSertThis, p => Assert.True(p.activeSelf));
-		Assert.All(circle.Whereonearth, t => Assert.False(t.enabled));
+		Assert.All(circle.HideOnBreak, p => Assert.True(p.activeSelf));
+		Assert.All(circle.BreakTweens, t => Assert.False(t.enabled));
 		Assert.True(circle.Colliderr.enabled);
 	}
 
