@@ -12,9 +12,9 @@ public class Basics : MonoBehaviour
 				return this.TargetTransform.position;
 		}
 
-		private void SetTargetPosition (Vector3 a)
+		private void SetTargetPosition (Vector3 position)
 		{
-				this.TargetTransform.position = a;
+				this.TargetTransform.position = position;
 		}
 
 		private void Start ()

@@ -8,8 +8,8 @@ public class CoinGen : MonoBehaviour
 		for (int i = 0; i < this.coinPos.Length; i++)
 		{
 			// Range excludes 30, so each slot has a 1 in 30 chance; at most one coin is shown.
-			int num = UnityEngine.Random.Range(0, this.coinHei);
-			if (this.coinHeight == num)
+			int num = UnityEngine.Random.Range(0, this.rollRange);
+			if (this.winningRoll == num)
 			{
 				this.coinPos[i].SetActive(true);
 				return;
@@ -19,7 +19,7 @@ public class CoinGen : MonoBehaviour
 
 	public GameObject[] coinPos;
 
-	private int coinHeight = 7;
+	private int winningRoll = 7;
 
-	private int coinHei = 30;
+	private int rollRange = 30;
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DabOff : MonoBehaviour
 {
-	private bool boolean;
+	private bool returningToPlay;
 
 	public void EStart()
 	{
@@ -10,12 +10,12 @@ public class DabOff : MonoBehaviour
 		PlayerController.instance.rb.velocity = Vector3.zero;
 		PlayerController.instance.rb.useGravity = true;
 		PlayerController.instance.rb.isKinematic = false;
-		boolean = true;
+		returningToPlay = true;
 	}
 
 	private void Update()
 	{
-		if (boolean)
+		if (returningToPlay)
 		{
 			PlayerController.instance.cameraController.isPlaying = true;
 			PlayerController.instance.cameraController.comboTrigger.GetComponent<Collider>().enabled = true;
@@ -30,7 +30,7 @@ public class DabOff : MonoBehaviour
 			{
 				// Clearing the flag makes the feedback reset run only once, until EStart is called
 				// again.
-				boolean = false;
+				returningToPlay = false;
 				GameUI.instance.AdAnimator.SetBool("Combo", false);
 				GameUI.instance.AdAnimator.SetBool("Ccombo", false);
 			}

@@ -6,10 +6,10 @@ public class DisableShopSelect : StateMachineBehaviour
     {
     }
 
-    public override void OnStateExit(Animator a, AnimatorStateInfo b, int c)
+    public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         // Clears the animator's "Select" bool whenever any state using this behaviour exits, so
         // selection resets.
-        a.SetBool("Select", false);
+        animator.SetBool("Select", false);
     }
 }

@@ -100,10 +100,10 @@ public class GameUI : MonoBehaviour
         diamondLbl.text = "" + GlobalManager.instance.varManager.diamond;
 
 
-        UITweener a = pool.NextObject();
-        a.GetComponent<Text>().text = "+" + amount;
-        a.ResetToBeginning();
-        a.PlayForward();
+        UITweener label = pool.NextObject();
+        label.GetComponent<Text>().text = "+" + amount;
+        label.ResetToBeginning();
+        label.PlayForward();
     }
 
     public void VeryTightly()
@@ -192,13 +192,13 @@ public class GameUI : MonoBehaviour
         HasAD = true;
         Firebase.Analytics.FirebaseAnalytics.LogEvent("Ads", "SHOW_REWARDED_ADS", "SECOND_LIFE");
         StopAllCoroutines();
-        var ResetParameterObjectEvent = new EventDelegate(ResetParameterObject);
+        var ResetParameterObjectEvent = new EventDelegate(OnRewardedVideoFinished);
         AdManager.instance.showRewardedVideo(ResetParameterObjectEvent);
     }
 
-    void ResetParameterObject()
+    void OnRewardedVideoFinished()
     {
-        StartCoroutine(EndGameEffect());
+        StartCoroutine(SecondLifeEffect());
     }
 
     public void AddCoin()
@@ -267,7 +267,7 @@ public class GameUI : MonoBehaviour
             }
         }
         GlobalManager.instance.varManager.SaveData();
-        // Exact match on 5: the counter resets after the interstitial, and EndGameEffect
+        // Exact match on 5: the counter resets after the interstitial, and SecondLifeEffect
         // decrements it, so deaths rescued by an ad are not counted.
         if (GlobalManager.instance.varManager.DeathCount == 5)
         {
@@ -282,7 +282,7 @@ public class GameUI : MonoBehaviour
     /// increment so a watched ad does not count toward the interstitial every fifth death, then
     /// runs a 3-2-1 countdown before the player resumes.
     /// </summary>
-    IEnumerator EndGameEffect()
+    IEnumerator SecondLifeEffect()
     {
         yield return new WaitForSeconds(0.1f);
         GameUI.instance.AdAnimator.SetBool("Combo", false);

@@ -100,24 +100,24 @@ public class LevelGeneration : MonoBehaviour
 
             if (levels[currentCommunity].useRandomAngles)
             {
-                string[] splits4 =
+                string[] entries =
                     levels[currentCommunity].levelCode.Split(new char[1] {','});
-                foreach (var VARIABLE in splits4)
+                foreach (var entry in entries)
                 {
-                    CommunitityLevelCommands.Add(int.Parse(VARIABLE));
+                    CommunitityLevelCommands.Add(int.Parse(entry));
                 }
             }
             else
             {
-                string[] splits4 =
+                string[] entries =
                     levels[currentCommunity].levelCode.Split(new char[1] {','});
 
-                foreach (var VARIABLE in splits4)
+                foreach (var entry in entries)
                 {
-                    string commandToCheck = VARIABLE.Split(new char[1] {':'})[0];
+                    string commandToCheck = entry.Split(new char[1] {':'})[0];
                     // Each entry must have the form "type:angle". An entry without a colon makes
                     // [1] throw. float.Parse uses the current culture's decimal separator.
-                    string angleToCheck = VARIABLE.Split(new char[1] {':'})[1];
+                    string angleToCheck = entry.Split(new char[1] {':'})[1];
                     CommunitityLevelCommands.Add(int.Parse(commandToCheck));
                     angleCommand.Add(float.Parse(angleToCheck));
                 }

@@ -11,7 +11,7 @@ public class MakeBall : MonoBehaviour
     public int counter;
     [Header("This ball will be added to the object pooler when the game begins")]
     public GameObject objectToPool;
-    int amountToPool;
+    int addedBallIndex;
     ObjectPooler objectPooler;
     public Transform player;
 
@@ -21,7 +21,7 @@ public class MakeBall : MonoBehaviour
         objectPooler = ObjectPooler.SharedInstance;
         // The returned value is kept as the index for this ball type in the pool, used by the
         // Control branch below.
-        amountToPool = objectPooler.AddObject(objectToPool, 3, true);
+        addedBallIndex = objectPooler.AddObject(objectToPool, 3, true);
         // Seeds Unity's random generator from the clock's ticks, truncated to int, so spawn spots
         // differ between runs.
         UnityEngine.Random.InitState((int)System.DateTime.Now.Ticks);
@@ -42,7 +42,7 @@ public class MakeBall : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.LeftControl) || Input.GetKeyDown(KeyCode.RightControl))
         {
-            GameObject obj = objectPooler.GetPooledObject(amountToPool);
+            GameObject obj = objectPooler.GetPooledObject(addedBallIndex);
             obj.transform.rotation = player.transform.rotation;
             float randomX = UnityEngine.Random.Range(-5f, 5f);
             float randomZ = UnityEngine.Random.Range(-5f, 5f);

@@ -88,9 +88,9 @@ public class ObjectPooler : MonoBehaviour
 
     public int AddObject(GameObject objToPool, int amount = 3, bool shouldExpand = true)
     {
-        ObjectPoolItem ite = new ObjectPoolItem(objToPool, amount, shouldExpand);
+        ObjectPoolItem item = new ObjectPoolItem(objToPool, amount, shouldExpand);
         int count = itemsToPool.Count;
-        itemsToPool.Add(ite);
+        itemsToPool.Add(item);
 
 
         AddPoolObject(count);
@@ -102,28 +102,28 @@ public class ObjectPooler : MonoBehaviour
 
     void AddPoolObject(int i)
     {
-        ObjectPoolItem itemTobool;
+        ObjectPoolItem itemToPool;
 
         if (i == 0)
         {
-            itemTobool = itemsToPool[i];
+            itemToPool = itemsToPool[i];
 
         }
         else
         {
-            // Looks up the item whose prefab name is the key; if none matches, itemTobool is null.
-            itemTobool = itemsToPool.Find(item => item.objectToPool.name == i.ToString());
+            // Looks up the item whose prefab name is the key; if none matches, itemToPool is null.
+            itemToPool = itemsToPool.Find(item => item.objectToPool.name == i.ToString());
         }
         //-------
         pooledObjects = new List<GameObject>();
 
-        for (int n = 0; n < itemTobool.amountToPool; n++)
+        for (int n = 0; n < itemToPool.amountToPool; n++)
         {
-            GameObject obj = (GameObject)Instantiate(itemTobool.objectToPool);
+            GameObject obj = (GameObject)Instantiate(itemToPool.objectToPool);
             obj.SetActive(false);
             obj.transform.parent = transform;
 
-            obj.name = itemTobool.objectToPool.name;
+            obj.name = itemToPool.objectToPool.name;
 
 
             pooledObjects.Add(obj);
@@ -155,11 +155,11 @@ public class ObjectPooler : MonoBehaviour
             {
                 // With random angles the level code is plain comma-separated keys; otherwise each
                 // entry is "key:extra" and only the part before ':' is used.
-                string[] number = LevelGeneration.instance.levels[(int)LevelGeneration.instance.currentCommunity].levelCode.Split(',');
-                for (int i = 0; i < number.Length; i++)
+                string[] numbers = LevelGeneration.instance.levels[(int)LevelGeneration.instance.currentCommunity].levelCode.Split(',');
+                for (int i = 0; i < numbers.Length; i++)
                 {
-                    if (!keyIndex.Contains(int.Parse(number[i])))
-                        keyIndex.Add(int.Parse(number[i]));
+                    if (!keyIndex.Contains(int.Parse(numbers[i])))
+                        keyIndex.Add(int.Parse(numbers[i]));
                 }
 
             }

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class PistonTrigger : MonoBehaviour
 {
-    private void OnCollisionEnter(Collision name)
+    private void OnCollisionEnter(Collision collision)
     {
-        if (name.collider.tag == "Player")
+        if (collision.collider.tag == "Player")
         {
             CameraController.instance.CameraShake();
 

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class Restart : MonoBehaviour
 {
-    private void OnTriggerEnter(Collider name)
+    private void OnTriggerEnter(Collider other)
     {
         // Ends the run only while playing and while comboCount's numeric value is below 3.
-        if (name.tag == "Player" && !PlayerController.instance.PlayerDead && ((int)LevelGeneration.instance.comboCount) < 3)
+        if (other.tag == "Player" && !PlayerController.instance.PlayerDead && ((int)LevelGeneration.instance.comboCount) < 3)
         {
             CameraController.instance.CameraShake();
             // Disabling this object stops further enters from repeating the death sequence.

@@ -96,11 +96,11 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 		// When no cell is given, wait one frame so the strip has stopped and Update has rescaled
 		// the characters before the centre cell is read.
 		if (cell == null) yield return new WaitForSeconds(0.001f);
-		Vector3 v3 = cell != null ? cell.charTransform.localPosition : FindCenterCharPosition();
-		if (v3 == Vector3.zero) allowed = true;
+		Vector3 target = cell != null ? cell.charTransform.localPosition : FindCenterCharPosition();
+		if (target == Vector3.zero) allowed = true;
 		// Content is moved by the negative of the character's local x so that character lands
 		// under the centre; y keeps the current content height.
-		Vector3 viewpos = new Vector3(-v3.x, scrollV2.content.transform.localPosition.y, v3.z);
+		Vector3 viewpos = new Vector3(-target.x, scrollV2.content.transform.localPosition.y, target.z);
 		while (allowed)
 		{
 			scrollV2.content.transform.localPosition = Vector3.Lerp(scrollV2.content.transform.localPosition, viewpos, Time.deltaTime * speed);
@@ -124,9 +124,9 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 		}
 	}
 	// HELPERS
-	private bool IsReached(float a, float b, float c)
+	private bool IsReached(float target, float current, float distance)
 	{
-		if (Mathf.Abs(b - a) <= c) return true;
+		if (Mathf.Abs(current - target) <= distance) return true;
 		return false;
 	}
 }

@@ -278,12 +278,12 @@ public class ShareScreenshot : MonoBehaviour
 
 		// RGB24 with no mipmaps: the alpha channel is dropped and the texture matches the screen
 		// size exactly, so ReadPixels below fills it from the origin with no offset.
-		var ert = new Texture2D (Screen.width, Screen.height, TextureFormat.RGB24, false);
+		var texture = new Texture2D (Screen.width, Screen.height, TextureFormat.RGB24, false);
 
-		ert.ReadPixels (new UnityEngine.Rect (0, 0, Screen.width, Screen.height), 0, 0);
+		texture.ReadPixels (new UnityEngine.Rect (0, 0, Screen.width, Screen.height), 0, 0);
 		// Apply uploads the read pixels; EncodeToPNG itself works from the CPU-side copy, so this
 		// step matters only if the texture is later drawn.
-		ert.Apply ();
+		texture.Apply ();
 
 		// The upper bound is exclusive, giving names sharedimg0.png to sharedimg1499.png. Two
 		// shares can draw the same number, and the later write then replaces the earlier file in
@@ -295,8 +295,8 @@ public class ShareScreenshot : MonoBehaviour
 		string path = Path.Combine (Application.temporaryCachePath, "sharedimg" + filerandom + ".png");
 		// WriteAllBytes overwrites any file of the same name; an IO failure here throws inside the
 		// coroutine, which ends it before Share is reached, so no dialog opens.
-		File.WriteAllBytes (path, ert.EncodeToPNG ());
-		Destroy (ert);
+		File.WriteAllBytes (path, texture.EncodeToPNG ());
+		Destroy (texture);
 		// The subject is a fixed literal and not localized; only the body text follows the
 		// language chosen by the caller.
 		new NativeShare ().AddFile (path).SetSubject ("Subject goes here").SetText (shareText).Share ();

@@ -3,9 +3,9 @@ using UnityEngine;
 public class TightTrigger : MonoBehaviour
 {
 
-    private void OnTriggerEnter(Collider name)
+    private void OnTriggerEnter(Collider other)
     {
-        if (name.tag == "Player")
+        if (other.tag == "Player")
         {
             GameUI.instance.VeryTightly();
             GlobalManager.instance.achievementManager.CheckAllTightCount();

@@ -15,22 +15,22 @@ public class VariableManager : MonoBehaviour
 		{
 			// Fields are read by position, so the order must match SaveData; fewer than twelve
 			// parts or a non-number throws here.
-			string[] array = ObscuredPrefs.GetString("VariablesData").Split(new char[]
+			string[] values = ObscuredPrefs.GetString("VariablesData").Split(new char[]
 			{
 				','
 			});
-			this.HighScore = int.Parse(array[0]);
-			this.Coins = int.Parse(array[1]);
-			this.AllCoins = int.Parse(array[2]);
-			this.HighestLevel = int.Parse(array[3]);
-			this.LastPlayed = int.Parse(array[4]);
-			this.OfferwallRewardsAmount = int.Parse(array[5]);
-			this.OfferwallRewardsDay = int.Parse(array[6]);
-			this.VUNumberOfViews = int.Parse(array[7]);
-			this.RecordDiamondForInfinity = int.Parse(array[8]);
-			this.allDieCount = int.Parse(array[9]);
-			this.allComboCount = int.Parse(array[10]);
-			this.allTightCount = int.Parse(array[11]);
+			this.HighScore = int.Parse(values[0]);
+			this.Coins = int.Parse(values[1]);
+			this.AllCoins = int.Parse(values[2]);
+			this.HighestLevel = int.Parse(values[3]);
+			this.LastPlayed = int.Parse(values[4]);
+			this.OfferwallRewardsAmount = int.Parse(values[5]);
+			this.OfferwallRewardsDay = int.Parse(values[6]);
+			this.VUNumberOfViews = int.Parse(values[7]);
+			this.RecordDiamondForInfinity = int.Parse(values[8]);
+			this.allDieCount = int.Parse(values[9]);
+			this.allComboCount = int.Parse(values[10]);
+			this.allTightCount = int.Parse(values[11]);
 		}
 		else
 		{
@@ -39,13 +39,13 @@ public class VariableManager : MonoBehaviour
 		}
 		if (ObscuredPrefs.HasKey("RewardSettings"))
 		{
-			string[] array2 = ObscuredPrefs.GetString("RewardSettings").Split(new char[]
+			string[] rewards = ObscuredPrefs.GetString("RewardSettings").Split(new char[]
 			{
 				','
 			});
 			// byte.Parse throws for values outside 0 to 255.
-			this.AdvertisementAdditionalReward = byte.Parse(array2[0]);
-			this.InterstitialAdditionalReward = byte.Parse(array2[1]);
+			this.AdvertisementAdditionalReward = byte.Parse(rewards[0]);
+			this.InterstitialAdditionalReward = byte.Parse(rewards[1]);
 		}
 		if (PlayerPrefs.HasKey("Language"))
 		{
