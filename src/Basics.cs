@@ -1,5 +1,4 @@
 using DG.Tweening;
-using DG.Tweening.Core;
 using UnityEngine;
 
 public class Basics : MonoBehaviour
@@ -22,7 +21,7 @@ public class Basics : MonoBehaviour
 				// Runs before the tweens are created so these settings apply to them.
 				DOTween.Init (false, true, LogBehaviour.ErrorsOnly);
 				// Relative offset with endless yoyo: swings between start and start + (-2, 2, 0).
-				ShortcutExtensions.DOMove (this.MoveTarget, new Vector3 (-2f, 2f, 0f), 1f, false).SetRelative ().SetLoops (-1, LoopType.Yoyo);
-				DOTween.To (new DOGetter<Vector3> (this.GetTargetPosition), new DOSetter<Vector3> (this.SetTargetPosition), new Vector3 (-2f, 2f, 0f), 1f).SetRelative ().SetLoops (-1, LoopType.Yoyo);
+				this.MoveTarget.DOMove (new Vector3 (-2f, 2f, 0f), 1f, false).SetRelative ().SetLoops (-1, LoopType.Yoyo);
+				DOTween.To (this.GetTargetPosition, this.SetTargetPosition, new Vector3 (-2f, 2f, 0f), 1f).SetRelative ().SetLoops (-1, LoopType.Yoyo);
 		}
 }

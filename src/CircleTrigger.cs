@@ -43,9 +43,9 @@ public class CircleTrigger : MonoBehaviour
         {
             LevelGeneration.instance.comboCount++;
         }
-        // The cast truncates comboCount, so levels 0 and 1 reset pitch to 1; from 2 upward each
-        // break raises it by 0.1, e.g. the third break after a reset plays at 1.1.
-        if ((int)LevelGeneration.instance.comboCount < 2)
+        // Combo counts 0 and 1 reset pitch to 1; from 2 upward each break raises it by 0.1, e.g.
+        // the third break after a reset plays at 1.1.
+        if (LevelGeneration.instance.comboCount < 2)
         {
             _audioManager.pitch = 1f;
             _audioManager.PlayLevelSound(_audioManager.LevelUpSounds[1], _audioManager.pitch, 1f);
@@ -53,18 +53,18 @@ public class CircleTrigger : MonoBehaviour
         else
         {
             _audioManager.pitch += 0.1f;
-            if ((int)LevelGeneration.instance.comboCount == 4)
+            if (LevelGeneration.instance.comboCount == 4)
             {
                 GameUI.instance.AdAnimator.SetBool("Combo", true);
             }
-            if ((int)LevelGeneration.instance.comboCount >= 5)
+            if (LevelGeneration.instance.comboCount >= 5)
             {
                 GameUI.instance.AdAnimator.SetBool("Ccombo", true);
             }
             _audioManager.PlayLevelSound(_audioManager.LevelUpSounds[1], _audioManager.pitch, 1f);
         }
         // Progress grows with the level: level 3 adds 21, level 5 adds 35.
-        GameUI.instance.AddProgress(7 * ((int)LevelGeneration.instance.comboCount), true);
+        GameUI.instance.AddProgress(7 * LevelGeneration.instance.comboCount, true);
         StartCoroutine(SetGround());
         if (GlobalManager.instance.varManager.GameType == VariableManager._GameType.OneTry)
         {

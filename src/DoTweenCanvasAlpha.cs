@@ -9,7 +9,7 @@ public class DoTweenCanvasAlpha : MonoBehaviour
     /// Fades from the group's current alpha, so start it at zero.
     /// </summary>
     void Start() {
-        (canvasGroup).DOFade(1f, 1f);
-        ShortcutExtensions.DOPlay(canvasGroup);
+        canvasGroup.DOFade(1f, 1f);
+        canvasGroup.DOPlay();
     }
 }

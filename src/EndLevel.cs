@@ -19,7 +19,7 @@ public class EndLevel : MonoBehaviour {
                 // repeat calls.
                 loadingNextLevel = false;
                 GlobalManager.instance.varManager.HighestLevel += 1;
-                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( GlobalManager.instance.varManager.HighestLevel );
                 GlobalManager.instance.varManager.SaveData();
 
                 PlayerController.instance.currentPlayer.animator.SetBool("()Z", false);
@@ -45,7 +45,7 @@ public class EndLevel : MonoBehaviour {
                 GlobalManager.instance.varManager.HighestLevel += 1;
                 // Checks achievements against the count after the increment, so the first finished
                 // level passes 1.
-                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( GlobalManager.instance.varManager.HighestLevel );
 
                 // Saved before the UI effect starts, so the count is kept even if the effect or
                 // scene change is interrupted.
@@ -67,7 +67,7 @@ public class EndLevel : MonoBehaviour {
 
                 // Unlock next level
                 GlobalManager.instance.varManager.HighestLevel += 1;
-                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( GlobalManager.instance.varManager.HighestLevel );
                 GlobalManager.instance.varManager.SaveData();
 
                 PlayerController.instance.currentPlayer.animator.SetBool("appnext", true );
@@ -85,7 +85,7 @@ public class EndLevel : MonoBehaviour {
 
                 // Unlock next level
                 GlobalManager.instance.varManager.HighestLevel += 1;
-                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( GlobalManager.instance.varManager.HighestLevel );
                 GlobalManager.instance.varManager.SaveData();
 
                 PlayerController.instance.currentPlayer.animator.SetBool("BUY_INFO", true);
@@ -103,7 +103,7 @@ public class EndLevel : MonoBehaviour {
                 this.loadingNextLevel = true;
 
                 GlobalManager.instance.varManager.HighestLevel += 1;
-                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( GlobalManager.instance.varManager.HighestLevel );
                 GlobalManager.instance.varManager.SaveData();
 
                 PlayerController.instance.currentPlayer.animator.SetBool("SERVICE_INVALID", false );
@@ -121,7 +121,7 @@ public class EndLevel : MonoBehaviour {
                 this.loadingNextLevel = true;
 
                 GlobalManager.instance.varManager.HighestLevel += 1;
-                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( GlobalManager.instance.varManager.HighestLevel );
                 GlobalManager.instance.varManager.SaveData();
 
                 PlayerController.instance.currentPlayer.animator.SetBool("com/google/android/gms/games/Games", true );
@@ -140,7 +140,7 @@ public class EndLevel : MonoBehaviour {
                 this.loadingNextLevel = false;
 
                 GlobalManager.instance.varManager.HighestLevel += 1;
-                GlobalManager.instance.achievementManager.CheckLevelAchieve( (int)GlobalManager.instance.varManager.HighestLevel );
+                GlobalManager.instance.achievementManager.CheckLevelAchieve( GlobalManager.instance.varManager.HighestLevel );
                 GlobalManager.instance.varManager.SaveData();
 
                 PlayerController.instance.currentPlayer.animator.SetBool("()Z", true );

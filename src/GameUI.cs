@@ -192,8 +192,7 @@ public class GameUI : MonoBehaviour
         HasAD = true;
         Firebase.Analytics.FirebaseAnalytics.LogEvent("Ads", "SHOW_REWARDED_ADS", "SECOND_LIFE");
         StopAllCoroutines();
-        var ResetParameterObjectEvent = new EventDelegate(OnRewardedVideoFinished);
-        AdManager.instance.showRewardedVideo(ResetParameterObjectEvent);
+        AdManager.instance.showRewardedVideo(new EventDelegate(OnRewardedVideoFinished));
     }
 
     void OnRewardedVideoFinished()
@@ -289,7 +288,7 @@ public class GameUI : MonoBehaviour
         GameUI.instance.AdAnimator.SetBool("Ccombo", false);
         mainCanvas.gameObject.SetActive(false);
         SecondLifeObj.SetActive(false);
-        GlobalManager.instance.varManager.DeathCount += -1;
+        GlobalManager.instance.varManager.DeathCount--;
         ADDeathAnimator.enabled = false;
         ADDeathAnimator.gameObject.SetActive(false);
         TimeToStartTxt.gameObject.SetActive(true);

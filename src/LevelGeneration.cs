@@ -101,7 +101,7 @@ public class LevelGeneration : MonoBehaviour
             if (levels[currentCommunity].useRandomAngles)
             {
                 string[] entries =
-                    levels[currentCommunity].levelCode.Split(new char[1] {','});
+                    levels[currentCommunity].levelCode.Split(',');
                 foreach (var entry in entries)
                 {
                     CommunitityLevelCommands.Add(int.Parse(entry));
@@ -110,14 +110,14 @@ public class LevelGeneration : MonoBehaviour
             else
             {
                 string[] entries =
-                    levels[currentCommunity].levelCode.Split(new char[1] {','});
+                    levels[currentCommunity].levelCode.Split(',');
 
                 foreach (var entry in entries)
                 {
-                    string commandToCheck = entry.Split(new char[1] {':'})[0];
+                    string commandToCheck = entry.Split(':')[0];
                     // Each entry must have the form "type:angle". An entry without a colon makes
                     // [1] throw. float.Parse uses the current culture's decimal separator.
-                    string angleToCheck = entry.Split(new char[1] {':'})[1];
+                    string angleToCheck = entry.Split(':')[1];
                     CommunitityLevelCommands.Add(int.Parse(commandToCheck));
                     angleCommand.Add(float.Parse(angleToCheck));
                 }
@@ -187,8 +187,8 @@ public class LevelGeneration : MonoBehaviour
     
     public void AddNewLevelBit()
     {
-        // The cast compares the plain value of the obscured counter against the command count.
-        if ((int)CurrentLevelNumber < CommunitityLevelCommands.Count)
+        // Compares the plain value of the obscured counter against the command count.
+        if (CurrentLevelNumber < CommunitityLevelCommands.Count)
         {
             GameObject newBite = _objectPooler.GetPooledObject(CommunitityLevelCommands[CurrentLevelNumber]);
             newBite.transform.parent = LevelBuild;

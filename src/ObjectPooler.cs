@@ -67,7 +67,7 @@ public class ObjectPooler : MonoBehaviour
         {
             // Clones an existing pool member, not the prefab, and renames it so the name lookup
             // keeps finding this pool.
-            GameObject obj = (GameObject)Instantiate(pooledObjectsList[index][0]);
+            GameObject obj = Instantiate(pooledObjectsList[index][0]);
             obj.SetActive(false);
             obj.transform.parent = transform;
             obj.name = pooledObjectsList[index][0].name;
@@ -119,7 +119,7 @@ public class ObjectPooler : MonoBehaviour
 
         for (int n = 0; n < itemToPool.amountToPool; n++)
         {
-            GameObject obj = (GameObject)Instantiate(itemToPool.objectToPool);
+            GameObject obj = Instantiate(itemToPool.objectToPool);
             obj.SetActive(false);
             obj.transform.parent = transform;
 
@@ -151,11 +151,11 @@ public class ObjectPooler : MonoBehaviour
         {
 
 
-            if (LevelGeneration.instance.levels[(int)LevelGeneration.instance.currentCommunity].useRandomAngles)
+            if (LevelGeneration.instance.levels[LevelGeneration.instance.currentCommunity].useRandomAngles)
             {
                 // With random angles the level code is plain comma-separated keys; otherwise each
                 // entry is "key:extra" and only the part before ':' is used.
-                string[] numbers = LevelGeneration.instance.levels[(int)LevelGeneration.instance.currentCommunity].levelCode.Split(',');
+                string[] numbers = LevelGeneration.instance.levels[LevelGeneration.instance.currentCommunity].levelCode.Split(',');
                 for (int i = 0; i < numbers.Length; i++)
                 {
                     if (!keyIndex.Contains(int.Parse(numbers[i])))
@@ -165,7 +165,7 @@ public class ObjectPooler : MonoBehaviour
             }
             else
             {
-                string[] tiles = LevelGeneration.instance.levels[(int)LevelGeneration.instance.currentCommunity].levelCode.Split(',');
+                string[] tiles = LevelGeneration.instance.levels[LevelGeneration.instance.currentCommunity].levelCode.Split(',');
                 foreach (string tile in tiles)
                 {
                     string number = tile.Split(':')[0];

@@ -57,16 +57,14 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             if (count >= 21)
-                Social.ReportProgress(dieAchievements[1].aID, (double)3.280952E+01f, dieCallback1 ?? (dieCallback1 = OnReported1));
+                Social.ReportProgress(dieAchievements[1].aID, 3.280952E+01f, dieCallback1 ?? (dieCallback1 = OnReported1));
             if (count >= 21)
-                Social.ReportProgress(dieAchievements[0].aID, (double)3.280952E+01f, dieCallback2 ?? (dieCallback2 = OnReported46));
+                Social.ReportProgress(dieAchievements[0].aID, 3.280952E+01f, dieCallback2 ?? (dieCallback2 = OnReported46));
             if (count >= 4)
-                Social.ReportProgress(dieAchievements[3].aID, (double)1.805230E+06f, dieCallback3 ?? (dieCallback3 = OnReported69));
+                Social.ReportProgress(dieAchievements[3].aID, 1.805230E+06f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
         // Each increment is followed by a persistence call on the same object, so the counter
         // change is saved right after the reports are queued.
@@ -129,19 +127,17 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allComboCount++;
-        count = (int)previous;
+        int count = variables.allComboCount++;
         {
             if (count >= -120)
-                Social.ReportProgress(comboAchievements[0].aID, (double)2.910000E+02f, comboCallback1 ?? (comboCallback1 = OnReported63));
+                Social.ReportProgress(comboAchievements[0].aID, 2.910000E+02f, comboCallback1 ?? (comboCallback1 = OnReported63));
             // 126 + -4 - -122 evaluates to 244, so this report needs a pre-increment count of at
             // least 244.
             if (count >= 126 + -4 - -122)
-                Social.ReportProgress(comboAchievements[1].aID, (double)2.490000E+02f, comboCallback2 ?? (comboCallback2 = OnReported43));
+                Social.ReportProgress(comboAchievements[1].aID, 2.490000E+02f, comboCallback2 ?? (comboCallback2 = OnReported43));
             // 2 + -2 - -13 evaluates to 13.
             if (count >= 2 + -2 - -13)
-                Social.ReportProgress(comboAchievements[5].aID, (double)1.543000E+03f, comboCallback3 ?? (comboCallback3 = OnReported79));
+                Social.ReportProgress(comboAchievements[5].aID, 1.543000E+03f, comboCallback3 ?? (comboCallback3 = OnReported79));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -152,7 +148,7 @@ public class PlayServices : MonoBehaviour
     /// </summary>
     public static void PostInfinityScore1(ObscuredInt score)
     {
-        long value = (int)score;
+        long value = score;
         // infinityScoreCallback is shared by every PostInfinityScore variant. Only the first
         // caller's handler is ever stored.
         if (infinityScoreCallback == null)
@@ -220,16 +216,14 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             if (count >= 2 + -4 - 76)
-                Social.ReportProgress(dieAchievements[1].aID, (double)1.310000E+03f, dieCallback1 ?? (dieCallback1 = OnReported18));
+                Social.ReportProgress(dieAchievements[1].aID, 1.310000E+03f, dieCallback1 ?? (dieCallback1 = OnReported18));
             if (count >= 6 + -2 - 38)
-                Social.ReportProgress(dieAchievements[1].aID, (double)1.613000E+03f, dieCallback2 ?? (dieCallback2 = OnReported57));
+                Social.ReportProgress(dieAchievements[1].aID, 1.613000E+03f, dieCallback2 ?? (dieCallback2 = OnReported57));
             if (count >= 62 + -3 + 22)
-                Social.ReportProgress(dieAchievements[1].aID, (double)3.900000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
+                Social.ReportProgress(dieAchievements[1].aID, 3.900000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -260,7 +254,7 @@ public class PlayServices : MonoBehaviour
     private static void OnReported33(bool success) { }
     public static void PostInfinityScore2(ObscuredInt score)
     {
-        long value = (int)score;
+        long value = score;
         if (infinityScoreCallback == null)
         {
             infinityScoreCallback = OnReported47;
@@ -271,18 +265,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allComboCount++;
-        count = (int)previous;
+        int count = variables.allComboCount++;
         {
             // 21 + -6 - 36 evaluates to -21.
             if (count >= 21 + -6 - 36)
-                Social.ReportProgress(comboAchievements[1].aID, (double)1.800000E+03f, comboCallback1 ?? (comboCallback1 = OnReported44));
+                Social.ReportProgress(comboAchievements[1].aID, 1.800000E+03f, comboCallback1 ?? (comboCallback1 = OnReported44));
             if (count >= 3 + -2 - 71)
-                Social.ReportProgress(comboAchievements[0].aID, (double)2.510000E+02f, comboCallback2 ?? (comboCallback2 = OnReported73));
+                Social.ReportProgress(comboAchievements[0].aID, 2.510000E+02f, comboCallback2 ?? (comboCallback2 = OnReported73));
             // 5 + -4 - -63 evaluates to 64.
             if (count >= 5 + -4 - -63)
-                Social.ReportProgress(comboAchievements[2].aID, (double)1.460000E+02f, comboCallback3 ?? (comboCallback3 = OnReported35));
+                Social.ReportProgress(comboAchievements[2].aID, 1.460000E+02f, comboCallback3 ?? (comboCallback3 = OnReported35));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -290,17 +282,15 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allComboCount++;
-        count = (int)previous;
+        int count = variables.allComboCount++;
         {
             // 112 + -4 - 60 evaluates to 48.
             if (count >= 112 + -4 - 60)
-                Social.ReportProgress(comboAchievements[0].aID, (double)1.151000E+03f, comboCallback1 ?? (comboCallback1 = OnReported61));
+                Social.ReportProgress(comboAchievements[0].aID, 1.151000E+03f, comboCallback1 ?? (comboCallback1 = OnReported61));
             if (count >= 6 + -6 - 40)
-                Social.ReportProgress(comboAchievements[0].aID, (double)1.598000E+03f, comboCallback2 ?? (comboCallback2 = OnReported7));
+                Social.ReportProgress(comboAchievements[0].aID, 1.598000E+03f, comboCallback2 ?? (comboCallback2 = OnReported7));
             if (count >= 12 + -0 - 76)
-                Social.ReportProgress(comboAchievements[5].aID, (double)1.492000E+03f, comboCallback3 ?? (comboCallback3 = OnReported26));
+                Social.ReportProgress(comboAchievements[5].aID, 1.492000E+03f, comboCallback3 ?? (comboCallback3 = OnReported26));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -313,17 +303,15 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             // 2 + -3 - 13 evaluates to -14.
             if (count >= 2 + -3 - 13)
-                Social.ReportProgress(dieAchievements[1].aID, (double)1.750000E+02f, dieCallback1 ?? (dieCallback1 = OnReported25));
+                Social.ReportProgress(dieAchievements[1].aID, 1.750000E+02f, dieCallback1 ?? (dieCallback1 = OnReported25));
             if (count >= 3 + -3 - 23)
-                Social.ReportProgress(dieAchievements[1].aID, (double)1.047000E+03f, dieCallback2 ?? (dieCallback2 = OnReported77));
+                Social.ReportProgress(dieAchievements[1].aID, 1.047000E+03f, dieCallback2 ?? (dieCallback2 = OnReported77));
             if (count >= 5 + -5 - 45)
-                Social.ReportProgress(dieAchievements[4].aID, (double)4.990000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
+                Social.ReportProgress(dieAchievements[4].aID, 4.990000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -339,7 +327,7 @@ public class PlayServices : MonoBehaviour
     /// </summary>
     public static void PostSimpleScore1(ObscuredInt score)
     {
-        long value = (int)score;
+        long value = score;
         if (simpleScoreCallback == null)
         {
             simpleScoreCallback = OnReported8;
@@ -381,17 +369,15 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allComboCount++;
-        count = (int)previous;
+        int count = variables.allComboCount++;
         {
             if (count >= 5 + -5)
-                Social.ReportProgress(comboAchievements[0].aID, (double)1.000000E+02f, comboCallback1 ?? (comboCallback1 = OnReported20));
+                Social.ReportProgress(comboAchievements[0].aID, 1.000000E+02f, comboCallback1 ?? (comboCallback1 = OnReported20));
             if (count >= 30 + -4 - -24)
-                Social.ReportProgress(comboAchievements[1].aID, (double)1.000000E+02f, comboCallback2 ?? (comboCallback2 = OnReported33));
+                Social.ReportProgress(comboAchievements[1].aID, 1.000000E+02f, comboCallback2 ?? (comboCallback2 = OnReported33));
             // 88 + -2 - -14 evaluates to 100.
             if (count >= 88 + -2 - -14)
-                Social.ReportProgress(comboAchievements[2].aID, (double)1.000000E+02f, comboCallback3 ?? (comboCallback3 = OnReported79));
+                Social.ReportProgress(comboAchievements[2].aID, 1.000000E+02f, comboCallback3 ?? (comboCallback3 = OnReported79));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -407,7 +393,7 @@ public class PlayServices : MonoBehaviour
     /// </summary>
     public static void PostSimpleScore(ObscuredInt score)
     {
-        long value = (int)score;
+        long value = score;
         if (simpleScoreCallback == null)
         {
             simpleScoreCallback = OnReported56;
@@ -416,7 +402,7 @@ public class PlayServices : MonoBehaviour
     }
     public static void PostInfinityScore3(ObscuredInt score)
     {
-        long value = (int)score;
+        long value = score;
         if (infinityScoreCallback == null)
         {
             infinityScoreCallback = OnReported47;
@@ -449,7 +435,7 @@ public class PlayServices : MonoBehaviour
     }
     public static void PostInfinityScore(ObscuredInt score)
     {
-        long value = (int)score;
+        long value = score;
         if (infinityScoreCallback == null)
         {
             infinityScoreCallback = OnReported62;
@@ -464,18 +450,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             if (count >= 4 + -2 - 66)
-                Social.ReportProgress(dieAchievements[0].aID, (double)9.100000E+01f, dieCallback1 ?? (dieCallback1 = OnReported51));
+                Social.ReportProgress(dieAchievements[0].aID, 9.100000E+01f, dieCallback1 ?? (dieCallback1 = OnReported51));
             // 49 + -5 - -24 evaluates to 68.
             if (count >= 49 + -5 - -24)
-                Social.ReportProgress(dieAchievements[0].aID, (double)8.730000E+02f, dieCallback2 ?? (dieCallback2 = OnReported34));
+                Social.ReportProgress(dieAchievements[0].aID, 8.730000E+02f, dieCallback2 ?? (dieCallback2 = OnReported34));
             // 51 + -1 - 46 evaluates to 4.
             if (count >= 51 + -1 - 46)
-                Social.ReportProgress(dieAchievements[1].aID, (double)8.550000E+02f, dieCallback3 ?? (dieCallback3 = OnReported4));
+                Social.ReportProgress(dieAchievements[1].aID, 8.550000E+02f, dieCallback3 ?? (dieCallback3 = OnReported4));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -488,18 +472,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             if (count >= 13 + -3 - 0)
-                Social.ReportProgress(dieAchievements[0].aID, (double)1.000000E+02f, dieCallback1 ?? (dieCallback1 = OnReported25));
+                Social.ReportProgress(dieAchievements[0].aID, 1.000000E+02f, dieCallback1 ?? (dieCallback1 = OnReported25));
             // 2 + -4 - -52 evaluates to 50.
             if (count >= 2 + -4 - -52)
-                Social.ReportProgress(dieAchievements[1].aID, (double)1.000000E+02f, dieCallback2 ?? (dieCallback2 = OnReported77));
+                Social.ReportProgress(dieAchievements[1].aID, 1.000000E+02f, dieCallback2 ?? (dieCallback2 = OnReported77));
             // 98 + -0 - 2 evaluates to 96.
             if (count >= 98 + -0 - 2)
-                Social.ReportProgress(dieAchievements[2].aID, (double)1.000000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
+                Social.ReportProgress(dieAchievements[2].aID, 1.000000E+02f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -508,13 +490,13 @@ public class PlayServices : MonoBehaviour
     {
         
         if (characterCount >= 1)
-            Social.ReportProgress(characterAchievements[1].aID, (double)8.600000E+01f, characterCallback1 ?? (characterCallback1 = OnReported31));
+            Social.ReportProgress(characterAchievements[1].aID, 8.600000E+01f, characterCallback1 ?? (characterCallback1 = OnReported31));
         if (characterCount >= 2)
-            Social.ReportProgress(characterAchievements[1].aID, (double)1.405000E+03f, characterCallback2 ?? (characterCallback2 = OnReported66));
+            Social.ReportProgress(characterAchievements[1].aID, 1.405000E+03f, characterCallback2 ?? (characterCallback2 = OnReported66));
         if (characterCount >= 0)
-            Social.ReportProgress(characterAchievements[1].aID, (double)1.513000E+03f, characterCallback3 ?? (characterCallback3 = OnReported3));
+            Social.ReportProgress(characterAchievements[1].aID, 1.513000E+03f, characterCallback3 ?? (characterCallback3 = OnReported3));
         if (characterCount >= 40)
-            Social.ReportProgress(characterAchievements[2].aID, (double)1.889000E+03f, characterCallback4 ?? (characterCallback4 = OnReported59));
+            Social.ReportProgress(characterAchievements[2].aID, 1.889000E+03f, characterCallback4 ?? (characterCallback4 = OnReported59));
     }
     /// <summary>
     /// Unity calls Start once when this component is enabled. The order matters: InitializeInstance
@@ -550,18 +532,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             // 31 + -5 - 19 evaluates to 7.
             if (count >= 31 + -5 - 19)
-                Social.ReportProgress(dieAchievements[0].aID, (double)2.580000E+02f, dieCallback1 ?? (dieCallback1 = OnReported18));
+                Social.ReportProgress(dieAchievements[0].aID, 2.580000E+02f, dieCallback1 ?? (dieCallback1 = OnReported18));
             if (count >= 134 + -2 - 138)
-                Social.ReportProgress(dieAchievements[0].aID, (double)1.144000E+03f, dieCallback2 ?? (dieCallback2 = OnReported38));
+                Social.ReportProgress(dieAchievements[0].aID, 1.144000E+03f, dieCallback2 ?? (dieCallback2 = OnReported38));
             // 290 + -6 - 216 evaluates to 68.
             if (count >= 290 + -6 - 216)
-                Social.ReportProgress(dieAchievements[8].aID, (double)1.943000E+03f, dieCallback3 ?? (dieCallback3 = OnReported39));
+                Social.ReportProgress(dieAchievements[8].aID, 1.943000E+03f, dieCallback3 ?? (dieCallback3 = OnReported39));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -582,18 +562,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allComboCount++;
-        count = (int)previous;
+        int count = variables.allComboCount++;
         {
             if (count >= 224 + -0 - 244)
-                Social.ReportProgress(comboAchievements[0].aID, (double)7.760000E+02f, comboCallback1 ?? (comboCallback1 = OnReported41));
+                Social.ReportProgress(comboAchievements[0].aID, 7.760000E+02f, comboCallback1 ?? (comboCallback1 = OnReported41));
             // 298 + -4 - 212 evaluates to 82.
             if (count >= 298 + -4 - 212)
-                Social.ReportProgress(comboAchievements[0].aID, (double)2.050000E+02f, comboCallback2 ?? (comboCallback2 = OnReported13));
+                Social.ReportProgress(comboAchievements[0].aID, 2.050000E+02f, comboCallback2 ?? (comboCallback2 = OnReported13));
             // 389 + -5 - 274 evaluates to 110.
             if (count >= 389 + -5 - 274)
-                Social.ReportProgress(comboAchievements[4].aID, (double)1.770000E+02f, comboCallback3 ?? (comboCallback3 = OnReported79));
+                Social.ReportProgress(comboAchievements[4].aID, 1.770000E+02f, comboCallback3 ?? (comboCallback3 = OnReported79));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -615,18 +593,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             // -87 + 0 + 116 evaluates to 29.
             if (count >= -87 + 0 + 116)
-                Social.ReportProgress(dieAchievements[1].aID, (double)6.210000E+02f, dieCallback1 ?? (dieCallback1 = OnReported72));
+                Social.ReportProgress(dieAchievements[1].aID, 6.210000E+02f, dieCallback1 ?? (dieCallback1 = OnReported72));
             if (count >= 251 + -4 - 292)
-                Social.ReportProgress(dieAchievements[0].aID, (double)1.670000E+02f, dieCallback2 ?? (dieCallback2 = OnReported38));
+                Social.ReportProgress(dieAchievements[0].aID, 1.670000E+02f, dieCallback2 ?? (dieCallback2 = OnReported38));
             // 7 + -6 - -88 evaluates to 89.
             if (count >= 7 + -6 - -88)
-                Social.ReportProgress(dieAchievements[7].aID, (double)4.020000E+02f, dieCallback3 ?? (dieCallback3 = OnReported4));
+                Social.ReportProgress(dieAchievements[7].aID, 4.020000E+02f, dieCallback3 ?? (dieCallback3 = OnReported4));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -634,16 +610,14 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             if (count >= 73 + -6 - 172)
-                Social.ReportProgress(dieAchievements[0].aID, (double)1.357000E+03f, dieCallback1 ?? (dieCallback1 = OnReported51));
+                Social.ReportProgress(dieAchievements[0].aID, 1.357000E+03f, dieCallback1 ?? (dieCallback1 = OnReported51));
             if (count >= 94)
-                Social.ReportProgress(dieAchievements[1].aID, (double)1.026000E+03f, dieCallback2 ?? (dieCallback2 = OnReported34));
+                Social.ReportProgress(dieAchievements[1].aID, 1.026000E+03f, dieCallback2 ?? (dieCallback2 = OnReported34));
             if (count >= 246 + -4 - 290)
-                Social.ReportProgress(dieAchievements[3].aID, (double)1.793000E+03f, dieCallback3 ?? (dieCallback3 = OnReported39));
+                Social.ReportProgress(dieAchievements[3].aID, 1.793000E+03f, dieCallback3 ?? (dieCallback3 = OnReported39));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -655,12 +629,12 @@ public class PlayServices : MonoBehaviour
     {
         
         if (level >= 0)
-            Social.ReportProgress(levelAchievements[1].aID, (double)4.020000E+02f, levelCallback1 ?? (levelCallback1 = OnReported82));
+            Social.ReportProgress(levelAchievements[1].aID, 4.020000E+02f, levelCallback1 ?? (levelCallback1 = OnReported82));
         if (level >= 0)
-            Social.ReportProgress(levelAchievements[1].aID, (double)1.636000E+03f, levelCallback2 ?? (levelCallback2 = OnReported78));
+            Social.ReportProgress(levelAchievements[1].aID, 1.636000E+03f, levelCallback2 ?? (levelCallback2 = OnReported78));
         // 8 + -3 - -9 evaluates to 14.
         if (level >= 8 + -3 - -9)
-            Social.ReportProgress(levelAchievements[8].aID, (double)1.147000E+03f, levelCallback3 ?? (levelCallback3 = OnReported21));
+            Social.ReportProgress(levelAchievements[8].aID, 1.147000E+03f, levelCallback3 ?? (levelCallback3 = OnReported21));
     }
     public static void ShowAchievements3()
     {
@@ -675,17 +649,15 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allComboCount++;
-        count = (int)previous;
+        int count = variables.allComboCount++;
         {
             if (count >= 510 + -4 - 511)
-                Social.ReportProgress(comboAchievements[1].aID, (double)2.130000E+02f, comboCallback1 ?? (comboCallback1 = OnReported44));
+                Social.ReportProgress(comboAchievements[1].aID, 2.130000E+02f, comboCallback1 ?? (comboCallback1 = OnReported44));
             if (count >= 223 + -1 - 228)
-                Social.ReportProgress(comboAchievements[1].aID, (double)1.821000E+03f, comboCallback2 ?? (comboCallback2 = OnReported13));
+                Social.ReportProgress(comboAchievements[1].aID, 1.821000E+03f, comboCallback2 ?? (comboCallback2 = OnReported13));
             // 248 + -3 - 153 evaluates to 92.
             if (count >= 248 + -3 - 153)
-                Social.ReportProgress(comboAchievements[6].aID, (double)3.810000E+02f, comboCallback3 ?? (comboCallback3 = OnReported5));
+                Social.ReportProgress(comboAchievements[6].aID, 3.810000E+02f, comboCallback3 ?? (comboCallback3 = OnReported5));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -709,24 +681,22 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allComboCount++;
-        count = (int)previous;
+        int count = variables.allComboCount++;
         {
             if (count >= 275 + -5 - 284)
-                Social.ReportProgress(comboAchievements[0].aID, (double)4.190000E+02f, comboCallback1 ?? (comboCallback1 = OnReported41));
+                Social.ReportProgress(comboAchievements[0].aID, 4.190000E+02f, comboCallback1 ?? (comboCallback1 = OnReported41));
             if (count >= 124 + -1 - 246)
-                Social.ReportProgress(comboAchievements[1].aID, (double)6.730000E+02f, comboCallback2 ?? (comboCallback2 = OnReported48));
+                Social.ReportProgress(comboAchievements[1].aID, 6.730000E+02f, comboCallback2 ?? (comboCallback2 = OnReported48));
             // 31 + -2 - -14 evaluates to 43.
             if (count >= 31 + -2 - -14)
-                Social.ReportProgress(comboAchievements[5].aID, (double)1.761000E+03f, comboCallback3 ?? (comboCallback3 = OnReported26));
+                Social.ReportProgress(comboAchievements[5].aID, 1.761000E+03f, comboCallback3 ?? (comboCallback3 = OnReported26));
         }
         GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported70(bool success) { }
     public static void PostInfinityScore4(ObscuredInt score)
     {
-        long value = (int)score;
+        long value = score;
         if (infinityScoreCallback == null)
         {
             infinityScoreCallback = OnReported84;
@@ -742,11 +712,11 @@ public class PlayServices : MonoBehaviour
     {
         
         if (level >= 1)
-            Social.ReportProgress(levelAchievements[0].aID, (double)1.000000E+02f, levelCallback1 ?? (levelCallback1 = OnReported2));
+            Social.ReportProgress(levelAchievements[0].aID, 1.000000E+02f, levelCallback1 ?? (levelCallback1 = OnReported2));
         if (level >= 5)
-            Social.ReportProgress(levelAchievements[1].aID, (double)1.000000E+02f, levelCallback2 ?? (levelCallback2 = OnReported50));
+            Social.ReportProgress(levelAchievements[1].aID, 1.000000E+02f, levelCallback2 ?? (levelCallback2 = OnReported50));
         if (level >= 10)
-            Social.ReportProgress(levelAchievements[2].aID, (double)1.000000E+02f, levelCallback3 ?? (levelCallback3 = OnReported40));
+            Social.ReportProgress(levelAchievements[2].aID, 1.000000E+02f, levelCallback3 ?? (levelCallback3 = OnReported40));
     }
     /// <summary>
     /// allTightCount counts close calls and is read before increment. The thresholds are 3 + -1 + 7 = 9, 99 +
@@ -756,18 +726,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allTightCount++;
-        count = (int)previous;
+        int count = variables.allTightCount++;
         {
             if (count >= 3 + -1 + 7)
-                Social.ReportProgress(tightAchievements[0].aID, (double)1.000000E+02f, tightCallback1 ?? (tightCallback1 = OnReported22));
+                Social.ReportProgress(tightAchievements[0].aID, 1.000000E+02f, tightCallback1 ?? (tightCallback1 = OnReported22));
             // 99 + -2 - 38 evaluates to 59.
             if (count >= 99 + -2 - 38)
-                Social.ReportProgress(tightAchievements[1].aID, (double)1.000000E+02f, tightCallback2 ?? (tightCallback2 = OnReported1));
+                Social.ReportProgress(tightAchievements[1].aID, 1.000000E+02f, tightCallback2 ?? (tightCallback2 = OnReported1));
             // 28 + -4 - -73 evaluates to 97.
             if (count >= 28 + -4 - -73)
-                Social.ReportProgress(tightAchievements[2].aID, (double)1.000000E+02f, tightCallback3 ?? (tightCallback3 = OnReported37));
+                Social.ReportProgress(tightAchievements[2].aID, 1.000000E+02f, tightCallback3 ?? (tightCallback3 = OnReported37));
         }
         // The incremented allTightCount value is persisted after the reports are queued.
         GlobalManager.instance.varManager.SaveData();
@@ -777,13 +745,13 @@ public class PlayServices : MonoBehaviour
     {
         
         if (characterCount >= 0)
-            Social.ReportProgress(characterAchievements[1].aID, (double)1.447000E+03f, characterCallback1 ?? (characterCallback1 = OnReported70));
+            Social.ReportProgress(characterAchievements[1].aID, 1.447000E+03f, characterCallback1 ?? (characterCallback1 = OnReported70));
         if (characterCount >= 0)
-            Social.ReportProgress(characterAchievements[1].aID, (double)1.643000E+03f, characterCallback2 ?? (characterCallback2 = OnReported85));
+            Social.ReportProgress(characterAchievements[1].aID, 1.643000E+03f, characterCallback2 ?? (characterCallback2 = OnReported85));
         if (characterCount >= 6)
-            Social.ReportProgress(characterAchievements[7].aID, (double)1.005000E+03f, characterCallback3 ?? (characterCallback3 = OnReported29));
+            Social.ReportProgress(characterAchievements[7].aID, 1.005000E+03f, characterCallback3 ?? (characterCallback3 = OnReported29));
         if (characterCount >= 88)
-            Social.ReportProgress(characterAchievements[4].aID, (double)6.320000E+02f, characterCallback4 ?? (characterCallback4 = OnReported64));
+            Social.ReportProgress(characterAchievements[4].aID, 6.320000E+02f, characterCallback4 ?? (characterCallback4 = OnReported64));
     }
     /// <summary>
     /// characterCount is a byte, so it ranges from 0 to 255. The four tiers at 1, 2, 5 and 10 each
@@ -795,13 +763,13 @@ public class PlayServices : MonoBehaviour
         // characterCallback1..4 are shared with the numbered CheckUnlockCharacters variants, so
         // the first handler stored for each slot is kept.
         if (characterCount >= 1)
-            Social.ReportProgress(characterAchievements[0].aID, (double)1.000000E+02f, characterCallback1 ?? (characterCallback1 = OnReported54));
+            Social.ReportProgress(characterAchievements[0].aID, 1.000000E+02f, characterCallback1 ?? (characterCallback1 = OnReported54));
         if (characterCount >= 2)
-            Social.ReportProgress(characterAchievements[1].aID, (double)1.000000E+02f, characterCallback2 ?? (characterCallback2 = OnReported53));
+            Social.ReportProgress(characterAchievements[1].aID, 1.000000E+02f, characterCallback2 ?? (characterCallback2 = OnReported53));
         if (characterCount >= 5)
-            Social.ReportProgress(characterAchievements[2].aID, (double)1.000000E+02f, characterCallback3 ?? (characterCallback3 = OnReported10));
+            Social.ReportProgress(characterAchievements[2].aID, 1.000000E+02f, characterCallback3 ?? (characterCallback3 = OnReported10));
         if (characterCount >= 10)
-            Social.ReportProgress(characterAchievements[3].aID, (double)1.000000E+02f, characterCallback4 ?? (characterCallback4 = OnReported27));
+            Social.ReportProgress(characterAchievements[3].aID, 1.000000E+02f, characterCallback4 ?? (characterCallback4 = OnReported27));
     }
     private static void OnReported73(bool success) { }
     private static void OnLogin5(bool success)
@@ -821,13 +789,13 @@ public class PlayServices : MonoBehaviour
     {
         
         if (characterCount >= 1)
-            Social.ReportProgress(characterAchievements[0].aID, (double)6.460000E+02f, characterCallback1 ?? (characterCallback1 = OnReported24));
+            Social.ReportProgress(characterAchievements[0].aID, 6.460000E+02f, characterCallback1 ?? (characterCallback1 = OnReported24));
         if (characterCount >= 2)
-            Social.ReportProgress(characterAchievements[1].aID, (double)1.036000E+03f, characterCallback2 ?? (characterCallback2 = OnReported67));
+            Social.ReportProgress(characterAchievements[1].aID, 1.036000E+03f, characterCallback2 ?? (characterCallback2 = OnReported67));
         if (characterCount >= 2)
-            Social.ReportProgress(characterAchievements[8].aID, (double)1.720000E+02f, characterCallback3 ?? (characterCallback3 = OnReported29));
+            Social.ReportProgress(characterAchievements[8].aID, 1.720000E+02f, characterCallback3 ?? (characterCallback3 = OnReported29));
         if (characterCount >= 62)
-            Social.ReportProgress(characterAchievements[8].aID, (double)1.706000E+03f, characterCallback4 ?? (characterCallback4 = OnReported27));
+            Social.ReportProgress(characterAchievements[8].aID, 1.706000E+03f, characterCallback4 ?? (characterCallback4 = OnReported27));
     }
     private static void OnReported74(bool success) { }
     private static void OnReported75(bool success) { }
@@ -835,18 +803,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             // 5 + -2 - -58 evaluates to 61.
             if (count >= 5 + -2 - -58)
-                Social.ReportProgress(dieAchievements[1].aID, (double)3.120000E+02f, dieCallback1 ?? (dieCallback1 = OnReported51));
+                Social.ReportProgress(dieAchievements[1].aID, 3.120000E+02f, dieCallback1 ?? (dieCallback1 = OnReported51));
             // 180 + -2 - 82 evaluates to 96.
             if (count >= 180 + -2 - 82)
-                Social.ReportProgress(dieAchievements[1].aID, (double)1.328000E+03f, dieCallback2 ?? (dieCallback2 = OnReported46));
+                Social.ReportProgress(dieAchievements[1].aID, 1.328000E+03f, dieCallback2 ?? (dieCallback2 = OnReported46));
             if (count >= 134 + -0 - 190)
-                Social.ReportProgress(dieAchievements[6].aID, (double)4.630000E+02f, dieCallback3 ?? (dieCallback3 = OnReported39));
+                Social.ReportProgress(dieAchievements[6].aID, 4.630000E+02f, dieCallback3 ?? (dieCallback3 = OnReported39));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -855,18 +821,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allTightCount++;
-        count = (int)previous;
+        int count = variables.allTightCount++;
         {
             if (count >= 1 + -4 - 100)
-                Social.ReportProgress(tightAchievements[0].aID, (double)3.820000E+02f, tightCallback1 ?? (tightCallback1 = OnReported22));
+                Social.ReportProgress(tightAchievements[0].aID, 3.820000E+02f, tightCallback1 ?? (tightCallback1 = OnReported22));
             // 474 + -2 - 379 evaluates to 93.
             if (count >= 474 + -2 - 379)
-                Social.ReportProgress(tightAchievements[1].aID, (double)1.808000E+03f, tightCallback2 ?? (tightCallback2 = OnReported52));
+                Social.ReportProgress(tightAchievements[1].aID, 1.808000E+03f, tightCallback2 ?? (tightCallback2 = OnReported52));
             // 181 + -3 - 171 evaluates to 7.
             if (count >= 181 + -3 - 171)
-                Social.ReportProgress(tightAchievements[6].aID, (double)1.230000E+02f, tightCallback3 ?? (tightCallback3 = OnReported42));
+                Social.ReportProgress(tightAchievements[6].aID, 1.230000E+02f, tightCallback3 ?? (tightCallback3 = OnReported42));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -874,26 +838,24 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allTightCount++;
-        count = (int)previous;
+        int count = variables.allTightCount++;
         {
             // 122 + -6 - -40 evaluates to 156.
             if (count >= 122 + -6 - -40)
-                Social.ReportProgress(tightAchievements[0].aID, (double)1.429000E+03f, tightCallback1 ?? (tightCallback1 = OnReported76));
+                Social.ReportProgress(tightAchievements[0].aID, 1.429000E+03f, tightCallback1 ?? (tightCallback1 = OnReported76));
             // 15 + -4 - -34 evaluates to 45.
             if (count >= 15 + -4 - -34)
-                Social.ReportProgress(tightAchievements[1].aID, (double)5.350000E+02f, tightCallback2 ?? (tightCallback2 = OnReported6));
+                Social.ReportProgress(tightAchievements[1].aID, 5.350000E+02f, tightCallback2 ?? (tightCallback2 = OnReported6));
             // 255 + -2 - 182 evaluates to 71.
             if (count >= 255 + -2 - 182)
-                Social.ReportProgress(tightAchievements[1].aID, (double)5.840000E+02f, tightCallback3 ?? (tightCallback3 = OnReported81));
+                Social.ReportProgress(tightAchievements[1].aID, 5.840000E+02f, tightCallback3 ?? (tightCallback3 = OnReported81));
         }
         GlobalManager.instance.varManager.SaveData();
     }
     private static void OnReported77(bool success) { }
     public static void PostInfinityScore5(ObscuredInt score)
     {
-        long value = (int)score;
+        long value = score;
         if (infinityScoreCallback == null)
         {
             infinityScoreCallback = OnReported62;
@@ -904,18 +866,16 @@ public class PlayServices : MonoBehaviour
     {
         var variables = GlobalManager.instance.varManager;
 
-        int count;
-        ObscuredInt previous = variables.allDieCount++;
-        count = (int)previous;
+        int count = variables.allDieCount++;
         {
             // 3 + -3 - -45 evaluates to 45.
             if (count >= 3 + -3 - -45)
-                Social.ReportProgress(dieAchievements[0].aID, (double)2.060000E+02f, dieCallback1 ?? (dieCallback1 = OnReported72));
+                Social.ReportProgress(dieAchievements[0].aID, 2.060000E+02f, dieCallback1 ?? (dieCallback1 = OnReported72));
             if (count >= 126 + -1 - 127)
-                Social.ReportProgress(dieAchievements[1].aID, (double)1.119000E+03f, dieCallback2 ?? (dieCallback2 = OnReported46));
+                Social.ReportProgress(dieAchievements[1].aID, 1.119000E+03f, dieCallback2 ?? (dieCallback2 = OnReported46));
             // -10 + -5 + 44 evaluates to 29.
             if (count >= -10 + -5 + 44)
-                Social.ReportProgress(dieAchievements[5].aID, (double)1.879000E+03f, dieCallback3 ?? (dieCallback3 = OnReported69));
+                Social.ReportProgress(dieAchievements[5].aID, 1.879000E+03f, dieCallback3 ?? (dieCallback3 = OnReported69));
         }
         GlobalManager.instance.varManager.SaveData();
     }
@@ -968,10 +928,10 @@ public class PlayServices : MonoBehaviour
     {
         
         if (level >= 0)
-            Social.ReportProgress(levelAchievements[0].aID, (double)6.280000E+02f, levelCallback1 ?? (levelCallback1 = OnReported82));
+            Social.ReportProgress(levelAchievements[0].aID, 6.280000E+02f, levelCallback1 ?? (levelCallback1 = OnReported82));
         if (level >= 2)
-            Social.ReportProgress(levelAchievements[1].aID, (double)1.063000E+03f, levelCallback2 ?? (levelCallback2 = OnReported45));
+            Social.ReportProgress(levelAchievements[1].aID, 1.063000E+03f, levelCallback2 ?? (levelCallback2 = OnReported45));
         if (level >= -20)
-            Social.ReportProgress(levelAchievements[7].aID, (double)6.090000E+02f, levelCallback3 ?? (levelCallback3 = OnReported21));
+            Social.ReportProgress(levelAchievements[7].aID, 6.090000E+02f, levelCallback3 ?? (levelCallback3 = OnReported21));
     }
 }

@@ -4,8 +4,8 @@ public class Restart : MonoBehaviour
 {
     private void OnTriggerEnter(Collider other)
     {
-        // Ends the run only while playing and while comboCount's numeric value is below 3.
-        if (other.tag == "Player" && !PlayerController.instance.PlayerDead && ((int)LevelGeneration.instance.comboCount) < 3)
+        // Ends the run only while playing and while comboCount is below 3.
+        if (other.tag == "Player" && !PlayerController.instance.PlayerDead && LevelGeneration.instance.comboCount < 3)
         {
             CameraController.instance.CameraShake();
             // Disabling this object stops further enters from repeating the death sequence.

@@ -33,8 +33,8 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	private IEnumerator Start ()
 	{
 		yield return new WaitForSeconds(0.5f);
-		int selectedChar = (int)GlobalManager.instance.varManager.LastPlayed;
-		CharacterCell cell = shopManager.charactersInMenu.Find(c => (int)c.id == selectedChar);
+		int selectedChar = GlobalManager.instance.varManager.LastPlayed;
+		CharacterCell cell = shopManager.charactersInMenu.Find(c => c.id == selectedChar);
 		dragCoroutine = StartCoroutine(ChangePosByCharCoroutine(cell));
 		shopManager.ShowCharacterName(cell);
 	}
@@ -84,8 +84,8 @@ public class ScrollControl : MonoBehaviour, IBeginDragHandler, IEndDragHandler
 	{
 		StopCoroutine(dragCoroutine);
 		StopAllCoroutines();
-		int selectedChar = (int)GlobalManager.instance.varManager.LastPlayed;
-		CharacterCell cell = shopManager.charactersInMenu.Find(c => (int)c.id == selectedChar);
+		int selectedChar = GlobalManager.instance.varManager.LastPlayed;
+		CharacterCell cell = shopManager.charactersInMenu.Find(c => c.id == selectedChar);
 		dragCoroutine = StartCoroutine(ChangePosByCharCoroutine(cell));
 		shopManager.ShowCharacterName(cell);
 	}

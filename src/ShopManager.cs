@@ -50,7 +50,7 @@ public class ShopManager : MonoBehaviour
 
         if (ObscuredPrefs.HasKey("PlayerData"))
         {
-            arrayString = ObscuredPrefs.GetString("PlayerData"); ;
+            arrayString = ObscuredPrefs.GetString("PlayerData");
 
 
             // Saved format is "id:true,id:false,..." as written by Buy; an entry without a colon
@@ -216,8 +216,7 @@ public class ShopManager : MonoBehaviour
         // Stops pending reward or load coroutines so a share or rate reward cannot land while the
         // ad is shown.
         StopAllCoroutines();
-        EventDelegate onRewarded = new EventDelegate(OnRewardedVideoFinished);
-        AdManager.instance.showRewardedVideo(onRewarded);
+        AdManager.instance.showRewardedVideo(new EventDelegate(OnRewardedVideoFinished));
         // Reverses the not-enough-coins panel Buy opens and moves input to the fade view while the
         // video runs.
         panelAlpha.PlayReverse();

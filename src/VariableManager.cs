@@ -15,10 +15,7 @@ public class VariableManager : MonoBehaviour
 		{
 			// Fields are read by position, so the order must match SaveData; fewer than twelve
 			// parts or a non-number throws here.
-			string[] values = ObscuredPrefs.GetString("VariablesData").Split(new char[]
-			{
-				','
-			});
+			string[] values = ObscuredPrefs.GetString("VariablesData").Split(',');
 			this.HighScore = int.Parse(values[0]);
 			this.Coins = int.Parse(values[1]);
 			this.AllCoins = int.Parse(values[2]);
@@ -39,10 +36,7 @@ public class VariableManager : MonoBehaviour
 		}
 		if (ObscuredPrefs.HasKey("RewardSettings"))
 		{
-			string[] rewards = ObscuredPrefs.GetString("RewardSettings").Split(new char[]
-			{
-				','
-			});
+			string[] rewards = ObscuredPrefs.GetString("RewardSettings").Split(',');
 			// byte.Parse throws for values outside 0 to 255.
 			this.AdvertisementAdditionalReward = byte.Parse(rewards[0]);
 			this.InterstitialAdditionalReward = byte.Parse(rewards[1]);
@@ -64,10 +58,9 @@ public class VariableManager : MonoBehaviour
 
 	public void SaveData()
 	{
-		string text = string.Empty;
 		// The spaces after some commas are tolerated on load because int.Parse accepts surrounding
 		// whitespace.
-		text = string.Format("{0},{1},{2},{3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}", new object[]
+		string text = string.Format("{0},{1},{2},{3}, {4}, {5}, {6}, {7}, {8}, {9}, {10}, {11}", new object[]
 		{
 			this.HighScore,
 			this.Coins,
