@@ -8,7 +8,7 @@ public class CenterTrigger : MonoBehaviour
 		{
 			LevelGeneration.instance.AddNewLevelCenter();
 			// Disables the parent so the centre fires only once per level.
-			base.transform.parent.gameObject.SetActive(false);
+			transform.parent.gameObject.SetActive(false);
 		}
 	}
 }

@@ -8,8 +8,8 @@ public class CoinGen : MonoBehaviour
 		for (int i = 0; i < this.coinPos.Length; i++)
 		{
 			// Range excludes 30, so each slot has a 1 in 30 chance; at most one coin is shown.
-			int num = UnityEngine.Random.Range(0, this.rollRange);
-			if (this.winningRoll == num)
+			int roll = UnityEngine.Random.Range(0, this.rollRange);
+			if (this.winningRoll == roll)
 			{
 				this.coinPos[i].SetActive(true);
 				return;

@@ -13,7 +13,7 @@ public class IconPreview : MonoBehaviour
 		{
 			// Each icon gets its own child object, and the field keeps only the last one created.
 			IconParent = new GameObject("icon" + i);
-			IconParent.transform.SetParent(base.gameObject.transform);
+			IconParent.transform.SetParent(transform);
 			IconParent.AddComponent<RectTransform>();
 			IconParent.AddComponent<Image>();
 			IconParent.GetComponent<Image>().sprite = icons[i];

@@ -22,10 +22,9 @@ public class LevelRotateController : MonoBehaviour
 		}
 		if (CameraController.instance.isPlaying && !PlayerController.instance.PlayerDead && !GameUI.instance.Paused)
 		{
-			// 0.017453292 converts degrees to radians, so a Mouse X of 1 at speed 8 turns about
-			// 0.14.
-			float num = Input.GetAxis("Mouse X") * this.rotateSpeed * 0.017453292f;
-			this.Level.Rotate(Vector3.down, num);
+			// Deg2Rad converts degrees to radians, so a Mouse X of 1 at speed 8 turns about 0.14.
+			float angle = Input.GetAxis("Mouse X") * this.rotateSpeed * Mathf.Deg2Rad;
+			this.Level.Rotate(Vector3.down, angle);
 		}
 	}
 }

@@ -12,7 +12,7 @@ public class PlayerController : MonoBehaviour
     public CameraController cameraController;
     public float speed;
     public bool getStaticField = true;
-    public Vector3 startPos = new Vector3(0f, 0, 0f);
+    public Vector3 startPos = Vector3.zero;
 
     [SerializeField] public List<Player>   allPlayers;
     [SerializeField] public Player         currentPlayer;

@@ -13,7 +13,7 @@ public class TweenPosition : UITweener
 
 	public Transform CachedTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
 
-	[System.Obsolete("Use 'value' instead")]
+	[System.Obsolete("Use 'CurrentPosition' instead")]
 	public Vector3 ObsoleteValue { get { return CurrentPosition; } set { CurrentPosition = value; } }
 
 	/// <summary>

@@ -17,7 +17,7 @@ public class TweenPositionOffset : UITweener
 
 	public Transform OffsetTransform { get { if (mTrans == null) mTrans = transform; return mTrans; } }
 
-	[System.Obsolete("Use 'value' instead")]
+	[System.Obsolete("Use 'CurrentOffset' instead")]
 	public Vector3 ObsoleteOffset { get { return CurrentOffset; } set { CurrentOffset = value; } }
 
 	/// <summary>
@@ -39,7 +39,7 @@ public class TweenPositionOffset : UITweener
 		if (amplitude != 0f) {
 			// Sin(factor * pi) is 0 at factor 0 and 1 and peaks at 0.5, so the endpoints are
 			// unchanged. With amplitude 20, x shifts by 20 at the midpoint.
-			CurrentOffset = new Vector3 (CurrentOffset.x + amplitude * Mathf.Sin (factor * 3.1415927f), CurrentOffset.y, CurrentOffset.z);
+			CurrentOffset = new Vector3 (CurrentOffset.x + amplitude * Mathf.Sin (factor * Mathf.PI), CurrentOffset.y, CurrentOffset.z);
 		}
 	}
 

@@ -144,6 +144,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float PI = 3.1415927f;
 		public const float Deg2Rad = 0.017453292f;
 		public const float Rad2Deg = 57.29578f;
 
