@@ -1,4 +1,6 @@
 // Stand-in for Google Play Games: no sign-in service here; keeps reports in memory.
+// Sign-in succeeds only when the environment variable PLAY_GAMES_ACCOUNT names an account;
+// unset, it fails.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -21,10 +23,17 @@ namespace GooglePlayGames
 	{
 		class LocalUser : ILocalUser
 		{
-			// No account on this machine: sign-in fails.
-			public void Authenticate(Action<bool> callback) { if (callback != null) callback(false); }
-			public bool authenticated { get { return false; } }
-			public string userName { get { return ""; } }
+			string account;
+
+			// Without PLAY_GAMES_ACCOUNT there is no account on this machine: sign-in fails.
+			public void Authenticate(Action<bool> callback)
+			{
+				account = Environment.GetEnvironmentVariable("PLAY_GAMES_ACCOUNT");
+				if (string.IsNullOrEmpty(account)) account = null;
+				if (callback != null) callback(account != null);
+			}
+			public bool authenticated { get { return account != null; } }
+			public string userName { get { return account ?? ""; } }
 		}
 
 		static PlayGamesPlatform instance;
